@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Balance : MonoBehaviour {
+	
+	public Structures[] tip;
+
+}

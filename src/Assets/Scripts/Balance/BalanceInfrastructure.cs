@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BalanceInfrastructure : MonoBehaviour {
+	
+	public float timeLine;
+	
+}

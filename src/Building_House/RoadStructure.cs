@@ -1,0 +1,6 @@
+/// <summary>
+/// Инфраструктура
+/// </summary>
+public class RoadStructure : BaseStructure {
+    public int level; //уровень улицы
+}

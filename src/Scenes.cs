@@ -1,0 +1,73 @@
+using UnityEngine;
+
+public class Scenes
+{
+	public static bool DEMO_MODE = false;
+	public static int DEMO_COUNT_LEVEL = 7;
+	
+	public static string NameMenu = "Menu";
+	public static string NameVilla = "Villa";
+	public static string NameFinal = "Final";
+	public static string NameEndLevel = "EndLevel";
+	public static string NameSelectLevel = "SelectLevel";
+	public static string NameDemoSpecialScreen = "DemoSpecialScreen";
+	public static string NameSandbox = "Sandbox";
+	
+	public static void NextLevelScene ()
+	{
+		if (!Statistic.Instance.nextScenePlaying)
+		{
+			Statistic.Instance.nextScenePlaying = true;
+			int nameLevel = Scenes.GetNomberLevel();
+			if (!Profile.VillaGetPointInLevele()[nameLevel - 1])
+			{
+				Profile.SetVillaPointInLevele(nameLevel - 1, true);
+				int countPoins = 0;
+				if (nameLevel <= 14)
+				{
+					countPoins = 2;
+				}else
+				{
+					countPoins = 3;
+				}
+				Profile.VilaPoints += countPoins;
+			}
+			if (nameLevel != 30)
+			{
+				if (!Profile.GetLevelOpen()[nameLevel])
+				{
+					SceneSelectLevel.playFx = true;
+				}
+				Profile.SetLevelOpen(nameLevel, true);
+			}
+			if (nameLevel == 30) // конец игры
+			{
+				ScreenFade.SwitchScene(NameFinal, false, 0.5f);
+				if (!Profile.EndGame)
+				{
+					SceneSelectLevel.playFx = true;
+				}
+				Profile.EndGame = true;
+			}else
+			{
+				ScreenFade.SwitchScene(NameEndLevel, false, 0.5f);
+			}
+			ControllerSave.Reset();
+		}
+	}
+	
+	public static int GetNomberLevel ()
+	{
+		string name = Application.loadedLevelName;
+		if (name != NameSandbox)
+		{
+			string nbLevel = string.Empty;
+			for (int i = 5; i < name.Length; i ++)
+			{
+				nbLevel += name[i];
+			}
+			return int.Parse(nbLevel);
+		}
+		return 0;
+	}
+}

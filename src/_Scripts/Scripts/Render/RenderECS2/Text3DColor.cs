@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Text3DColor : MonoBehaviour
+{
+    public Color col;
+
+    void Start()
+    {
+        renderer.material.color = col;
+    }
+
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Смещение объекта
+/// </summary>
+public enum MoveTo
+{
+    Stop, Up, Down, Left, Right
+}
