@@ -60,7 +60,7 @@ public class MGUIButtonScroll : MonoBehaviour {
 	
 	void Moving(){
 		if (moveClick && eventMove!=null){
-			eventMove(this, EventArgs.Empty);
+			eventMove();
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			Vector3 mousePositionInWorld3d = ray.GetPoint(dist);
 			Vector3 mousePositionInWorld2d = Camera.main.WorldToScreenPoint(mousePositionInWorld3d);

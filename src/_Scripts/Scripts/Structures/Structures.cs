@@ -57,5 +57,7 @@ public enum Structures
 
     Road2, Road3,
 
-    Cinder
+    Cinder,
+
+    NULL = None, nothing = None
 }

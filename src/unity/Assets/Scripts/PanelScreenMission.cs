@@ -18,6 +18,7 @@ public class PanelScreenMission : MonoBehaviour {
 		Good,
 		Solder,
 		House,
+		Food,
 	}
 	
 	

@@ -120,7 +120,7 @@ public class PanelHome : MGUIPanel {
 	}
 	
 	private void UpdateStatusHousePanel() {
-		if (house.GetStatus == BuildingHouse.Status.Norma) {
+		if (house.GetStatus == BuildingHouse.Status.Normal) {
 			lineRed.renderer.enabled = false;
 			lineGreen.renderer.enabled = false;
 			info.mesh = infoMesh[2+house.level];

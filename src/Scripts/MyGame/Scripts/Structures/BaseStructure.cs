@@ -14,7 +14,8 @@ public enum BuildingClass
     GrandBuilding,
     Garden_Statue,
     Roads,
-    Trading
+    Trading,
+    nothing = None
 
 } 
 

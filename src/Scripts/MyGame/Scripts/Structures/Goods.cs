@@ -13,5 +13,6 @@ public enum Goods
     log, flax,
     clay, olives, grapes, ore, 
     weapon,
-    Planking, Stone, Gold
+    Planking, Stone, Gold,
+    Bakery
 }

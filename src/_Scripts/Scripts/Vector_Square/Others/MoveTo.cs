@@ -3,5 +3,5 @@
 /// </summary>
 public enum MoveTo
 {
-    Stop, Up, Down, Left, Right
+    Stop, Left, Up, Right, Down, number, nothing = Stop
 }
