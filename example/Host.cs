@@ -14,7 +14,7 @@ namespace Example {
 			Engine.Reset(dataPath, persistentDataPath, seed);
 		}
 
-		// One command line: click NAME, map X Z, rclick X Z, key KEY, type TEXT, wait SECONDS, show.
+		// One command line: click NAME, map X Z, rclick X Z, gui X Y, drag NAME DX, key KEY, type TEXT, wait SECONDS, show.
 		public static string Command(string line) {
 			line = line.Trim();
 			if (line.Length == 0 || line.StartsWith("#")) {
@@ -33,6 +33,11 @@ namespace Example {
 				case "rclick":
 					Map(int.Parse(xz[0]), int.Parse(xz[1]), 1);
 					return string.Empty;
+				case "gui":
+					Press(new Vector3(float.Parse(xz[0], CultureInfo.InvariantCulture), Screen.height - float.Parse(xz[1], CultureInfo.InvariantCulture), 0f), 0);
+					return string.Empty;
+				case "drag":
+					return Drag(xz[0], float.Parse(xz[1], CultureInfo.InvariantCulture)) ? string.Empty : "no object named '" + xz[0] + "' on the screen\n";
 				case "key":
 					Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
 					return string.Empty;
@@ -45,14 +50,15 @@ namespace Example {
 				case "show":
 					return Show();
 			}
-			return "unknown command '" + verb + "' (click, map, rclick, key, type, wait, show)\n";
+			return "unknown command '" + verb + "' (click, map, rclick, gui, drag, key, type, wait, show)\n";
 		}
 
-		// The live object of that name, the newest first, one with a collider preferred.
+		// The live object of that name, the newest first, one with a collider preferred. A copy of a prefab that
+		// shows a mesh of the game's is also found as "Name(Mesh)", e.g. the warehouse's Goods(Wheat).
 		public static GameObject Find(string name) {
 			GameObject found = null;
 			foreach (GameObject go in Engine.LiveObjects) {
-				if (go.name == name && (found == null || go.collider != null || found.collider == null)) {
+				if ((go.name == name || go.name.Replace("(Clone)", string.Empty) + MeshOf(go.transform) == name) && (found == null || go.collider != null || found.collider == null)) {
 					found = go;
 				}
 			}
@@ -65,6 +71,24 @@ namespace Example {
 				return false;
 			}
 			Press(Camera.main.WorldToScreenPoint(go.transform.position), 0);
+			return true;
+		}
+
+		// press on the object, move the mouse dx pixels to the right, hold it there for three seconds, release
+		public static bool Drag(string name, float dx) {
+			GameObject go = Find(name);
+			if (go == null) {
+				return false;
+			}
+			Vector3 screen = Camera.main.WorldToScreenPoint(go.transform.position);
+			Engine.SetMousePosition(new Vector3(screen.x, screen.y, 0f));
+			Engine.Frame();
+			Engine.SetMouseButton(0, true);
+			Engine.Frame();
+			Engine.SetMousePosition(new Vector3(screen.x + dx, screen.y, 0f));
+			Engine.Run(3f);
+			Engine.SetMouseButton(0, false);
+			Engine.Frame();
 			return true;
 		}
 
@@ -113,7 +137,7 @@ namespace Example {
 				if (line != null) {
 					string number = ReadNumber(line);
 					if (number.Length > 0) {
-						sb.Append("number ").Append(go.name).Append(": ").Append(number).Append('\n');
+						sb.Append("number ").Append(go.name).Append(MeshOf(go.transform.parent)).Append(": ").Append(number).Append('\n');
 					}
 				}
 			}
@@ -121,7 +145,7 @@ namespace Example {
 			foreach (Renderer r in Camera.main != null ? Camera.main.GetComponentsInChildren<Renderer>() : new Renderer[0]) {
 				if (r.enabled && r.GetComponent<MGUIButton>() == null && r.GetComponent<ScreenFade>() == null && r.transform.parent.GetComponent<MGUINumberCollectionLine>() == null) {
 					Texture tex = r.sharedMaterial != null ? r.sharedMaterial.mainTexture : null;
-					shown.Add(r.name + (tex != null ? "(" + tex.name + ")" : string.Empty));
+					shown.Add(r.name + (tex != null ? "(" + tex.name + ")" : MeshOf(r.transform)));
 				}
 			}
 			if (shown.Count > 0) {
@@ -144,6 +168,15 @@ namespace Example {
 			}
 			Engine.Log.Clear();
 			return sb.ToString();
+		}
+
+		// "(mesh)" when the game put a mesh of its own on the object (a good's picture, a message), else nothing
+		static string MeshOf(Transform t) {
+			MeshFilter mf = t != null ? t.GetComponent<MeshFilter>() : null;
+			if (mf == null || mf.sharedMesh == null || mf.sharedMesh.name == t.name.Replace("(Clone)", string.Empty)) {
+				return string.Empty;
+			}
+			return "(" + mf.sharedMesh.name + ")";
 		}
 
 		// the digits shown by a number line, read back from their mesh names

@@ -40,6 +40,7 @@ public class ControllerTrading : MonoBehaviour
 	public void AmountZeroForLoad ()
 	{
 		wasCredit = true;
+		warehouseAmountGoods = 0;
 		
 		for (int i = 0; i < amountGoods.Length; i ++)
         {

@@ -675,6 +675,14 @@ public static class Profile
                 PlayerPrefs.DeleteKey(key);
             }
 
+            //Флаг конца игры
+            key = nomberProfile + "#" + Keys.EndGame.ToString();
+
+            if (PlayerPrefs.HasKey(key))
+            {
+                PlayerPrefs.DeleteKey(key);
+            }
+
 
             if (ActiveProfile == nomberProfile)
             {

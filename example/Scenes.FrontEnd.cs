@@ -1,0 +1,169 @@
+using System;
+using UnityEngine;
+
+namespace Example {
+	// The front end's scenes: logo, loading, story, level selection, villa, end of level, final, demo screen.
+	// (Menu: Scenes.Menu.cs; map editor: Scenes.MapEditor.cs.)
+	public static partial class Scenes {
+		static partial void RegisterFrontEnd() {
+			Engine.RegisterScene("Logo", Logo);
+			Engine.RegisterScene("Loading", Loading);
+			Engine.RegisterScene("Menu", Menu);
+			Engine.RegisterScene("History", History);
+			Engine.RegisterScene("SelectLevel", SelectLevel);
+			Engine.RegisterScene("Villa", Villa);
+			Engine.RegisterScene("EndLevel", EndLevel);
+			Engine.RegisterScene("Final", Final);
+			Engine.RegisterScene("DemoSpecialScreen", DemoSpecialScreen);
+			Engine.RegisterScene("MapEditor", MapEditorScene);
+		}
+
+		// The front end's camera looks straight ahead (+z): world x and y are the screen's right and up, as the
+		// scene scripts assume (SceneSelectLevel and SelectLevelButton move things by world x/y, spin the mark
+		// about z). It fades in, and holds ControllerSound (the 13 clips named after SoundBase) and the menu music.
+		static Camera ScreenCamera(bool audio) {
+			Camera cam = Kit.MainCamera(Vector3.zero, 5f);
+			cam.transform.eulerAngles = Vector3.zero;
+			Kit.Fade(cam, true);
+			if (audio) {
+				GameObject go = Kit.Obj("Audio", null, Vector3.zero);
+				go.AddComponent<ControllerSound>().soundBase = Array.ConvertAll(Enum.GetNames(typeof(SoundBase)), Kit.Clip);
+				go.AddComponent<ControllerMusic>().listMusic = new AudioClip[] { Kit.Clip("MenuMusic") };
+			}
+			return cam;
+		}
+
+		// named buttons from `start` on, `step` apart, ButtonID = index
+		static MGUIButton[] Named(Transform parent, Vector3 start, Vector3 step, params string[] names) {
+			MGUIButton[] list = new MGUIButton[names.Length];
+			for (int i = 0; i < names.Length; i++) {
+				list[i] = Kit.Button(names[i], parent, start + step * i, i);
+			}
+			return list;
+		}
+
+		static Vector3 At(float x, float y) {
+			return new Vector3(x, y, Kit.HUD_Z);
+		}
+
+		static void Logo() {
+			Camera cam = ScreenCamera(false);
+			SceneLogo logo = Kit.Add<SceneLogo>("SceneLogo", null, Vector3.zero);
+			logo.rendererMat = Kit.Visual("Logo", cam.transform, At(0f, 0f), true);
+			logo.scanFile = true;
+			logo.pause = 3f;
+			logo.nexSceneName = "Menu";
+		}
+
+		static void Loading() {
+			Camera cam = Kit.MainCamera(Vector3.zero, 5f);
+			Kit.Add<Loading>("Loading", null, Vector3.zero).dots = Kit.Visuals("Dot", cam.transform, At(-0.1f, -3f), 3, false);
+		}
+
+		static void History() {
+			Camera cam = ScreenCamera(true);
+			SceneHistory history = Kit.Add<SceneHistory>("SceneHistory", null, Vector3.zero);
+			history.texts = new AlphaAnimation[3];
+			for (int i = 0; i < 3; i++) {
+				history.texts[i] = Kit.Visual("Story" + (i + 1), cam.transform, At(0f, 2f), false).gameObject.AddComponent<AlphaAnimation>();
+			}
+			history.man = Kit.Visual("Man", cam.transform, At(-4f, 0f), false).gameObject.AddComponent<AlphaAnimation>();
+			history.woman = Kit.Visual("Woman", cam.transform, At(4f, 0f), false).gameObject.AddComponent<AlphaAnimation>();
+			history.buttonNext = Kit.Button("HistoryNext", cam.transform, At(5f, -4f), 0);
+			history.buttonNext.blockButton = true;
+		}
+
+		static void SelectLevel() {
+			Camera cam = ScreenCamera(true);
+			SceneSelectLevel select = Kit.Add<SceneSelectLevel>("SceneSelectLevel", null, Vector3.zero);
+			MGUIButton[] b = Named(cam.transform, At(-4.5f, -4.3f), new Vector3(3f, 0f, 0f), "SelectBack", "SelectVilla", "SelectSandbox", "SelectContinue");
+			select.buttonBack = b[0];
+			select.buttonVilla = b[1];
+			select.buttonSandbox = b[2];
+			select.buttonNext = b[3];
+			select.levels = new SelectLevelButton[30];
+			select.listRangRome = new Renderer[30];
+			for (int i = 0; i < 30; i++) {
+				int n = i + 1;
+				Vector3 at = At(-3.75f + 1.5f * (i % 6), 3.2f - 1.5f * (i / 6));
+				MGUIButton button = Kit.Button("Level" + n, cam.transform, at, n);
+				SelectLevelButton level = button.gameObject.AddComponent<SelectLevelButton>();
+				level.button = button;
+				level.number = Kit.Number("Level" + n + "Number", button.transform, new Vector3(0f, 0f, -0.1f), 1);
+				level.notCreateCity = Kit.Mesh("NotCreateCity");
+				select.levels[i] = level;
+				select.listRangRome[i] = Kit.Visual("Rank" + n, cam.transform, At(5.5f, 3f), false);
+			}
+			select.markR = Kit.Visual("Mark", cam.transform, At(0f, 0f), true);
+			select.mark = select.markR.transform;
+			select.arrow = Kit.Visual("Arrow", cam.transform, At(-3.75f, 4.2f), false);
+			select.roseFx = Kit.Add<ParticleSystem>("Rose", cam.transform, At(0f, 0f));
+		}
+
+		// the villa: 7 parts of 11 stages each (77 in all)
+		static void Villa() {
+			Camera cam = ScreenCamera(true);
+			SceneVilla villa = Kit.Add<SceneVilla>("SceneVilla", null, Vector3.zero);
+			villa.elements = new VillaElement[7];
+			villa.roseFx = new ParticleSystem[7];
+			villa.buttons = Named(cam.transform, At(-4.5f, -3f), new Vector3(1.5f, 0f, 0f), "Upgrade0", "Upgrade1", "Upgrade2", "Upgrade3", "Upgrade4", "Upgrade5", "Upgrade6");
+			for (int i = 0; i < 7; i++) {
+				Vector3 at = At(-4.5f + 1.5f * i, 1f);
+				VillaElementMaterial part = Kit.Add<VillaElementMaterial>("Part" + i, cam.transform, at);
+				part.rendererElement = Kit.Visual(part.gameObject, false);
+				part.list = new Texture[11];
+				for (int s = 0; s < 11; s++) {
+					part.list[s] = Kit.Texture("Part" + i + "Stage" + (s + 1));
+				}
+				part.levelTic = Kit.Number("Part" + i + "Built", cam.transform, at + new Vector3(-0.4f, -1f, 0f), 1);
+				part.levelDo = Kit.Number("Part" + i + "Max", cam.transform, at + new Vector3(0.2f, -1f, 0f), 1);
+				villa.elements[i] = part;
+				villa.roseFx[i] = Kit.Add<ParticleSystem>("Rose" + i, cam.transform, at);
+			}
+			villa.exit = Kit.Button("VillaExit", cam.transform, At(5f, -4.3f), 0);
+			villa.points = Kit.Number("VillaPoints", cam.transform, At(4f, 4f), 1);
+			villa.panelPoints = Kit.Visual("PointsPanel", cam.transform, At(4.5f, 4f), true);
+			Help(cam);
+		}
+
+		// The tutorial's controller with its pieces (text, Next, Skip, arrow); without HelpElements in the scene
+		// it removes itself at its Start, but SceneVilla's HelpController.Skip needs it there.
+		internal static HelpController Help(Camera cam) {
+			HelpController help = Kit.Add<HelpController>("Help", cam.transform, new Vector3(0f, 0f, Kit.PANEL_Z));
+			help.text = Kit.Visual("HelpText", help.transform, new Vector3(0f, 3f, 0f), false).GetComponent<MeshFilter>();
+			help.textBlock = help.text.transform;
+			help.waitingFx = Kit.Visual("HelpWaiting", help.transform, new Vector3(4f, 3f, 0f), false);
+			help.guiElements = new Renderer[] { Kit.Visual("HelpPanel", help.transform, new Vector3(0f, 3f, 0.1f), false) };
+			help.butNext = Kit.Button("HelpNext", help.transform, new Vector3(3f, 2f, 0f), 0);
+			help.skipHelp = Kit.Button("HelpSkip", help.transform, new Vector3(4.5f, 2f, 0f), 1);
+			help.butNext.myTag = help.skipHelp.myTag = "Menu";
+			help.arrow = Kit.Add<HelpArrow>("HelpArrow", help.transform, Vector3.zero);
+			help.arrow.arrowTransform = Kit.Visual("HelpArrowPicture", help.arrow.transform, Vector3.zero, false).transform;
+			help.arrow.distentionZ = Kit.PANEL_Z;
+			return help;
+		}
+
+		static void EndLevel() {
+			Camera cam = ScreenCamera(true);
+			SceneEndLevel end = Kit.Add<SceneEndLevel>("SceneEndLevel", null, Vector3.zero);
+			end.fone = Kit.Visuals("EndPicture", cam.transform, At(0f, 0f), 3, false);
+			end.buttonNext = Kit.Button("EndNext", cam.transform, At(5f, -4f), 0);
+		}
+
+		static void Final() {
+			Camera cam = ScreenCamera(true);
+			Kit.Visual("FinalPicture", cam.transform, At(0f, 0f), true);
+			Kit.Add<SceneFinal>("SceneFinal", null, Vector3.zero).buttonNext = Kit.Button("FinalNext", cam.transform, At(5f, -4f), 0);
+		}
+
+		static void DemoSpecialScreen() {
+			Camera cam = ScreenCamera(true);
+			Kit.Visual("DemoPicture", cam.transform, At(0f, 1f), true);
+			SceneDemoSpecialScreen demo = Kit.Add<SceneDemoSpecialScreen>("SceneDemoSpecialScreen", null, Vector3.zero);
+			MGUIButton[] b = Named(cam.transform, At(-3f, -3f), new Vector3(3f, 0f, 0f), "DemoBack", "DemoBuy", "DemoExit");
+			demo.buttonBack = b[0];
+			demo.buttonBuy = b[1];
+			demo.buttonExit = b[2];
+		}
+	}
+}
