@@ -39,11 +39,12 @@ public class CameraOrthographicSize : MonoBehaviour {
 	public int GetID { get { return idOrthographicSize; } }
 	
 	/// <summary>
-	/// Сразу поставить шаг (при загрузке)
+	/// Сразу поставить шаг (при загрузке); кнопки зума блокируются по новому шагу
 	/// </summary>
 	public void FastUpdateScale(int id) {
 		idOrthographicSize = id;
 		cam.orthographicSize = sizes[id];
+		MenuButtons.UpdateBlockButton();
 	}
 	
 	/// <summary>

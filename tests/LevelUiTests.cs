@@ -1,0 +1,88 @@
+using System.IO;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests {
+	// Issue 14 (JOBS.md J30-J33): zoom and camera jumps, music and sound, the tutorial, attention messages.
+	public class LevelUiTests : LevelTest {
+		static bool Blocked(string button) {
+			return Find<MGUIButton>(button).blockButton;
+		}
+
+		[Fact]
+		public void J30_ZoomStepsStopAtTheEndsAndTheSaveKeepsTheStep() {
+			Level("Level2");
+			Do("click Minus", "wait 1", "click Minus", "wait 1");
+			Assert.Equal(0, CameraOrthographicSize._this.GetID);
+			Assert.True(Blocked("Minus"));
+			Do("click Plus", "wait 1", "click Plus", "wait 1", "click Plus", "wait 1");
+			Assert.Equal(2, CameraOrthographicSize._this.GetID);
+			Assert.True(Blocked("Plus") && !Blocked("Minus"));
+			Assert.InRange(Camera.main.orthographicSize, 19.9f, 20f);
+			Do("click Save");
+			Level("Level2");
+			Assert.Equal(20f, Camera.main.orthographicSize);
+			Assert.True(Blocked("Plus"));
+		}
+
+		[Fact]
+		public void J31_NatureOnlyReplacesTheLevelsMusicAndSoundsPlayAtTheSoundVolume() {
+			Level("Level2");
+			Build("BuildBasic", "BuildHouse", 49, 52);
+			Build("BuildServices", "BuildWell", 49, 48);
+			Host.Wait(12f);
+			Assert.Contains("music: LevelMusic", Host.Show());
+			Do("click Menu", "click PauseOptions", "click NatureOnly", "drag SoundSlider -50", "click OptionsOk", "wait 6");
+			string show = Host.Show();
+			Assert.Contains("music: Nature\n", show);
+			Assert.Matches("sounds: .*click", show);
+			Assert.InRange(Host.Find("Sound").audio.volume, 0.18f, 0.23f);
+		}
+
+		[Fact]
+		public void J32_TheTutorialLocksOtherButtonsAdvancesByItsStepsAndSkips() {
+			Level("Level1");
+			Assert.True(Shown("HelpText(HelpWelcome)"));
+			Do("map 45 45");
+			Assert.True(Shown("HelpText(HelpOpenBuildings)"));
+			Do("click Road");
+			Assert.False(BuilderRoad.Activate);
+			Do("click BuildBasic", "click BuildHouse", "map 49 52");
+			Assert.True(Shown("HelpText(HelpBuildRoad)"));
+			Do("click HelpSkip", "click Demolish");
+			Assert.False(HelpController.Activate());
+			Assert.True(StructuresDestroyer.Activate);
+			Assert.Null(Host.Find("HelpText"));
+		}
+
+		[Fact]
+		public void Tutorial_NoSaveWhileItRunsAndALoadedSaveSkipsIt() {
+			Level("Level1");
+			string save = Path.Combine(SavePath, "0_lv1_FastSave.dat");
+			ControllerSave.SaveLevel();
+			Assert.False(File.Exists(save));
+			Do("click HelpSkip", "click Save");
+			Assert.True(File.Exists(save));
+			Level("Level1");
+			Assert.Null(Host.Find("HelpText"));
+		}
+
+		[Fact]
+		public void J33_AFullWarehouseSaysSoOnceAMinuteAndTheAlarmLeadsToTheFire() {
+			Level("Level2");
+			Build("BuildBasic", "BuildWarehouse", 49, 48);
+			Build("BuildBasic", "BuildFarm", 53, 51);
+			ControllerTrading.IncreaseGoods(Goods.Stone, 280);
+			Host.Wait(10f);
+			Assert.True(Shown("FullWarehouse"));
+			Do("click AttentionOk", "wait 50");
+			Assert.False(Shown("FullWarehouse"));
+			// a minute after it was built the warehouse burns: the alarm's button turns the camera to it
+			Do("click AttentionUp");
+			Assert.Equal(new VectorMap(29, 28), VectorMap.Convert(Camera.main.transform.position));
+			Do("wait 12");
+			Assert.True(Shown("FullWarehouse"));
+		}
+	}
+}
