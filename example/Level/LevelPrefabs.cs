@@ -63,8 +63,7 @@ namespace Example {
 			Service<BuildingPrefect>("Prefect", Structures.Prefect, Sizes.x2_z2, 150, (go, s) => s.prefMan = prefectMan);
 			Service<BuildingTax>("TaxOffice", Structures.TaxCollector, Sizes.x2_z2, 200, (go, s) => s.prefMan = taxman);
 			Service<BuildingWarehouse>("Warehouse", Structures.Warehouse, Sizes.x2_z2, 150, (go, s) => { s.fire = true; s.meshScrolling = Anim(go, 4); });
-			// the barracks' own class is another issue's: a plain building for now
-			Structure<BaseBuilding>("Barracks", Structures.Barracks, BuildingClass.Infrastructure, Sizes.x2_z2, 300, EarthTipFor.None, null);
+			Service<BuildingBarracks>("Barracks", Structures.Barracks, Sizes.x2_z2, 300, (go, s) => { });
 
 			Factory<buildingFactoryFarm>("Farm", Structures.FarmWheat, Sizes.x3_z2, EarthTipFor.FarmEarth, Goods.Wheat, null, (go, f) => f.meshScrolling = Anim(go, 4));
 			Factory<BaseFactory>("Lumberjack", Structures.Lumberjack, Sizes.x2_z2, EarthTipFor.Forest, Goods.log, null, null);
