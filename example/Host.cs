@@ -14,7 +14,8 @@ namespace Example {
 			Engine.Reset(dataPath, persistentDataPath, seed);
 		}
 
-		// One command line: click NAME, map X Z, rclick X Z, gui X Y, drag NAME DX, key KEY, type TEXT, wait SECONDS, show.
+		// One command line: click NAME, map X Z, rclick X Z, hover NAME | X Z, gui X Y, drag NAME DX, key KEY, type TEXT,
+		// wait SECONDS, show.
 		public static string Command(string line) {
 			line = line.Trim();
 			if (line.Length == 0 || line.StartsWith("#")) {
@@ -33,6 +34,8 @@ namespace Example {
 				case "rclick":
 					Map(int.Parse(xz[0]), int.Parse(xz[1]), 1);
 					return string.Empty;
+				case "hover":
+					return Hover(rest, xz) ? string.Empty : "no object named '" + rest + "' on the screen\n";
 				case "gui":
 					Press(new Vector3(float.Parse(xz[0], CultureInfo.InvariantCulture), Screen.height - float.Parse(xz[1], CultureInfo.InvariantCulture), 0f), 0);
 					return string.Empty;
@@ -50,7 +53,7 @@ namespace Example {
 				case "show":
 					return Show();
 			}
-			return "unknown command '" + verb + "' (click, map, rclick, gui, drag, key, type, wait, show)\n";
+			return "unknown command '" + verb + "' (click, map, rclick, hover, gui, drag, key, type, wait, show)\n";
 		}
 
 		// The live object of that name, the newest first, one with a collider preferred. A copy of a prefab that
@@ -71,6 +74,25 @@ namespace Example {
 				return false;
 			}
 			Press(Camera.main.WorldToScreenPoint(go.transform.position), 0);
+			return true;
+		}
+
+		// the mouse onto an object or a map cell, no press (one frame): the cursor rests there while the game runs
+		public static bool Hover(string name, string[] xz) {
+			int x, z;
+			Vector3 world;
+			if (xz.Length == 2 && int.TryParse(xz[0], out x) && int.TryParse(xz[1], out z)) {
+				world = new Vector3(x, 0f, z);
+			} else {
+				GameObject go = Find(name);
+				if (go == null) {
+					return false;
+				}
+				world = go.transform.position;
+			}
+			Vector3 screen = Camera.main.WorldToScreenPoint(world);
+			Engine.SetMousePosition(new Vector3(screen.x, screen.y, 0f));
+			Engine.Frame();
 			return true;
 		}
 
@@ -146,6 +168,16 @@ namespace Example {
 				if (r.enabled && r.GetComponent<MGUIButton>() == null && r.GetComponent<ScreenFade>() == null && r.transform.parent.GetComponent<MGUINumberCollectionLine>() == null) {
 					Texture tex = r.sharedMaterial != null ? r.sharedMaterial.mainTexture : null;
 					shown.Add(r.name + (tex != null ? "(" + tex.name + ")" : MeshOf(r.transform)));
+				}
+			}
+			// descriptions over the map (a structure's, while the cursor rests on it)
+			foreach (MGUIDescriptionElement d in UnityEngine.Object.FindObjectsOfType(typeof(MGUIDescriptionElement))) {
+				Transform root = d.transform;
+				while (root.parent != null) {
+					root = root.parent;
+				}
+				if (d.renderer.enabled && (Camera.main == null || root != Camera.main.transform)) {
+					shown.Add(d.name + MeshOf(d.transform));
 				}
 			}
 			if (shown.Count > 0) {

@@ -125,7 +125,7 @@ namespace Example {
 				h.timeForDistroy = 8;
 				h.timeLine = 3f;
 				h.howMuchTax = 5 * i;
-				h.howMuchPeople = 4 + 4 * i;
+				h.howMuchPeople = 4 * i; // none while it is being settled (level 0)
 			}
 			bc.listStructuresForHouse = Kit.List(Structures.Well, Structures.Market, Structures.GrandioseBuildings);
 			bc.maxCapacityWarehouse = 400;
