@@ -16,19 +16,6 @@ namespace Tests {
 			Host.Click("ProfileOk");
 		}
 
-		// press on the knob, move the mouse dx to the right (world units = screen), hold, release
-		static void Drag(string knob, float dx) {
-			Vector3 at = Host.Find(knob).transform.position;
-			Engine.SetMousePosition(Camera.main.WorldToScreenPoint(at));
-			Engine.Frame();
-			Engine.SetMouseButton(0, true);
-			Engine.Frame();
-			Engine.SetMousePosition(Camera.main.WorldToScreenPoint(at + new Vector3(dx, 0f, 0f)));
-			Host.Wait(3f);
-			Engine.SetMouseButton(0, false);
-			Engine.Frame();
-		}
-
 		[Fact]
 		public void Logo_ShowsTheLogoFilesThenTheMenu() {
 			Load("Logo");
@@ -123,7 +110,7 @@ namespace Tests {
 			Host.Click("FullScreen");
 			Host.Click("SuperGraphics");
 			Host.Click("ResolutionUp");
-			Drag("MusicSlider", -1.6f);
+			Host.Drag("MusicSlider", -123f);
 			Assert.InRange(Music.GetMusic().audio.volume, 0.18f, 0.23f);
 			Host.Click("OptionsOk");
 			Assert.InRange(Profile.Settings.VolumeMusic, 0.18f, 0.23f);
@@ -151,7 +138,7 @@ namespace Tests {
 				Host.Click("ResolutionUp");
 			}
 			Assert.Contains("text Resolution: 1920x1080", Host.Show());
-			Drag("MusicSlider", -3f);
+			Host.Drag("MusicSlider", -230f);
 			Assert.Contains("music: MenuMusic (muted)", Host.Show());
 			Host.Click("OptionsBack");
 			Assert.Contains("music: MenuMusic\n", Host.Show());

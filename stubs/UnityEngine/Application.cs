@@ -66,7 +66,5 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log(object message) { Engine.WriteLog(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 }

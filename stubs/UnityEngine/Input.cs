@@ -25,7 +25,6 @@ namespace UnityEngine {
 
 		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return s_Keys.Contains(key) && !s_PrevKeys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !s_Keys.Contains(key) && s_PrevKeys.Contains(key); }
 
 		public static bool GetMouseButton(int button) { return Button(s_Buttons, button); }
 		public static bool GetMouseButtonDown(int button) { return Button(s_Buttons, button) && !Button(s_PrevButtons, button); }

@@ -28,11 +28,6 @@ namespace UnityEngine {
 			if (s_Values.Remove(key)) Save();
 		}
 
-		public static void DeleteAll() {
-			s_Values.Clear();
-			Save();
-		}
-
 		static void Set(string key, object value) {
 			s_Values[key] = value;
 			Save();

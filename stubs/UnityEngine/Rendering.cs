@@ -65,14 +65,12 @@ namespace UnityEngine {
 
 	public class Mesh : Object {
 		Vector2[] m_Uv = new Vector2[0];
-		Vector3[] m_Vertices = new Vector3[0];
 
 		public Mesh() { }
 
 		internal Mesh(Mesh source) {
 			name = source.name;
 			m_Uv = (Vector2[])source.m_Uv.Clone();
-			m_Vertices = (Vector3[])source.m_Vertices.Clone();
 		}
 
 		// As in Unity, the arrays are handed out and taken in as copies.
@@ -81,10 +79,6 @@ namespace UnityEngine {
 			set { m_Uv = value == null ? new Vector2[0] : (Vector2[])value.Clone(); }
 		}
 
-		public Vector3[] vertices {
-			get { return (Vector3[])m_Vertices.Clone(); }
-			set { m_Vertices = value == null ? new Vector3[0] : (Vector3[])value.Clone(); }
-		}
 	}
 
 	public class MeshFilter : Component {
@@ -150,18 +144,11 @@ namespace UnityEngine {
 		public WWW(string url) {
 			this.url = url;
 			m_Path = url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? url.Substring(7) : url;
-			try {
-				bytes = File.ReadAllBytes(m_Path);
-			} catch (Exception e) {
-				bytes = new byte[0];
-				error = "Couldn't open file " + m_Path + ": " + e.Message;
-			}
+			bytes = File.Exists(m_Path) ? File.ReadAllBytes(m_Path) : new byte[0];
 		}
 
 		public string url { get; private set; }
-		public byte[] bytes { get; private set; }
-		public string error { get; private set; }
-		public bool isDone { get { return true; } }
+		byte[] bytes;
 
 		public Texture2D texture {
 			get {
