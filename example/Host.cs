@@ -27,7 +27,7 @@ namespace Example {
 			string[] xz = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			switch (verb) {
 				case "click":
-					return Click(rest) ? string.Empty : "no object named '" + rest + "' on the screen\n";
+					return Click(rest) ? string.Empty : Missing(rest);
 				case "map":
 					Map(int.Parse(xz[0]), int.Parse(xz[1]), 0);
 					return string.Empty;
@@ -35,12 +35,12 @@ namespace Example {
 					Map(int.Parse(xz[0]), int.Parse(xz[1]), 1);
 					return string.Empty;
 				case "hover":
-					return Hover(rest, xz) ? string.Empty : "no object named '" + rest + "' on the screen\n";
+					return Hover(rest, xz) ? string.Empty : Missing(rest);
 				case "gui":
-					Press(new Vector3(float.Parse(xz[0], CultureInfo.InvariantCulture), Screen.height - float.Parse(xz[1], CultureInfo.InvariantCulture), 0f), 0);
+					Gui(float.Parse(xz[0], CultureInfo.InvariantCulture), float.Parse(xz[1], CultureInfo.InvariantCulture));
 					return string.Empty;
 				case "drag":
-					return Drag(xz[0], float.Parse(xz[1], CultureInfo.InvariantCulture)) ? string.Empty : "no object named '" + xz[0] + "' on the screen\n";
+					return Drag(xz[0], float.Parse(xz[1], CultureInfo.InvariantCulture)) ? string.Empty : Missing(xz[0]);
 				case "key":
 					Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
 					return string.Empty;
@@ -56,6 +56,10 @@ namespace Example {
 			return "unknown command '" + verb + "' (click, map, rclick, hover, gui, drag, key, type, wait, show)\n";
 		}
 
+		static string Missing(string name) {
+			return "no object named '" + name + "' on the screen\n";
+		}
+
 		// The live object of that name, the newest first, one with a collider preferred. A copy of a prefab that
 		// shows a mesh of the game's is also found as "Name(Mesh)", e.g. the warehouse's Goods(Wheat).
 		public static GameObject Find(string name) {
@@ -68,43 +72,42 @@ namespace Example {
 			return found;
 		}
 
-		public static bool Click(string name) {
+		// the screen point of the named object (false when there is none)
+		static bool ScreenPoint(string name, out Vector3 screen) {
 			GameObject go = Find(name);
-			if (go == null) {
+			screen = go != null ? Camera.main.WorldToScreenPoint(go.transform.position) : Vector3.zero;
+			return go != null;
+		}
+
+		public static bool Click(string name) {
+			Vector3 screen;
+			if (!ScreenPoint(name, out screen)) {
 				return false;
 			}
-			Press(Camera.main.WorldToScreenPoint(go.transform.position), 0);
+			Press(screen, 0);
 			return true;
 		}
 
 		// the mouse onto an object or a map cell, no press (one frame): the cursor rests there while the game runs
 		public static bool Hover(string name, string[] xz) {
 			int x, z;
-			Vector3 world;
+			Vector3 screen;
 			if (xz.Length == 2 && int.TryParse(xz[0], out x) && int.TryParse(xz[1], out z)) {
-				world = new Vector3(x, 0f, z);
-			} else {
-				GameObject go = Find(name);
-				if (go == null) {
-					return false;
-				}
-				world = go.transform.position;
+				screen = Camera.main.WorldToScreenPoint(new Vector3(x, 0f, z));
+			} else if (!ScreenPoint(name, out screen)) {
+				return false;
 			}
-			Vector3 screen = Camera.main.WorldToScreenPoint(world);
-			Engine.SetMousePosition(new Vector3(screen.x, screen.y, 0f));
-			Engine.Frame();
+			Move(screen);
 			return true;
 		}
 
 		// press on the object, move the mouse dx pixels to the right, hold it there for three seconds, release
 		public static bool Drag(string name, float dx) {
-			GameObject go = Find(name);
-			if (go == null) {
+			Vector3 screen;
+			if (!ScreenPoint(name, out screen)) {
 				return false;
 			}
-			Vector3 screen = Camera.main.WorldToScreenPoint(go.transform.position);
-			Engine.SetMousePosition(new Vector3(screen.x, screen.y, 0f));
-			Engine.Frame();
+			Move(screen);
 			Engine.SetMouseButton(0, true);
 			Engine.Frame();
 			Engine.SetMousePosition(new Vector3(screen.x + dx, screen.y, 0f));
@@ -118,10 +121,20 @@ namespace Example {
 			Press(Camera.main.WorldToScreenPoint(new Vector3(x, 0f, z)), button);
 		}
 
-		// mouse onto the point, press, release: a frame each
-		public static void Press(Vector3 screen, int button) {
+		// a click at a point of a script's OnGUI (GUI coordinates: y from the top)
+		public static void Gui(float x, float y) {
+			Press(new Vector3(x, Screen.height - y, 0f), 0);
+		}
+
+		// the mouse onto a screen point (one frame)
+		static void Move(Vector3 screen) {
 			Engine.SetMousePosition(new Vector3(screen.x, screen.y, 0f));
 			Engine.Frame();
+		}
+
+		// mouse onto the point, press, release: a frame each
+		static void Press(Vector3 screen, int button) {
+			Move(screen);
 			Engine.SetMouseButton(button, true);
 			Engine.Frame();
 			Engine.SetMouseButton(button, false);
@@ -212,7 +225,7 @@ namespace Example {
 		}
 
 		// the digits shown by a number line, read back from their mesh names
-		public static string ReadNumber(MGUINumberCollectionLine line) {
+		static string ReadNumber(MGUINumberCollectionLine line) {
 			StringBuilder sb = new StringBuilder();
 			Transform t = line.transform;
 			for (int i = 0; i < t.childCount; i++) {

@@ -1,4 +1,5 @@
-using System.Collections.Generic;
+using System;
+using System.Linq;
 using UnityEngine;
 
 namespace Example {
@@ -20,6 +21,11 @@ namespace Example {
 				go.transform.position = localPosition;
 			}
 			return go;
+		}
+
+		// a point on the camera's HUD plane (camera-local x, y)
+		public static Vector3 At(float x, float y) {
+			return new Vector3(x, y, HUD_Z);
 		}
 
 		public static T Add<T>(string name, Transform parent, Vector3 localPosition) where T : Component {
@@ -67,6 +73,11 @@ namespace Example {
 			return Visual(Obj(name, parent, localPosition), enabled);
 		}
 
+		// a visual with a component of the game's on it (a description, an animation, a line...)
+		public static T Visual<T>(string name, Transform parent, Vector3 localPosition, bool enabled) where T : Component {
+			return Visual(name, parent, localPosition, enabled).gameObject.AddComponent<T>();
+		}
+
 		public static Renderer[] Visuals(string name, Transform parent, Vector3 localPosition, int count, bool enabled) {
 			Renderer[] list = new Renderer[count];
 			for (int i = 0; i < count; i++) {
@@ -89,13 +100,18 @@ namespace Example {
 			return Button<MGUIButton>(name, parent, localPosition, id);
 		}
 
-		// buttons in a row, 1.5 apart
-		public static MGUIButton[] Buttons(string name, Transform parent, Vector3 localPosition, int count) {
-			MGUIButton[] list = new MGUIButton[count];
-			for (int i = 0; i < count; i++) {
-				list[i] = Button(name + i, parent, localPosition + new Vector3(1.5f * i, 0f, 0f), i);
+		// named buttons from `start` on, `step` apart, ButtonID = index
+		public static MGUIButton[] Buttons(Transform parent, Vector3 start, Vector3 step, params string[] names) {
+			MGUIButton[] list = new MGUIButton[names.Length];
+			for (int i = 0; i < names.Length; i++) {
+				list[i] = Button(names[i], parent, start + step * i, i);
 			}
 			return list;
+		}
+
+		// buttons name0..name<count-1> in a row, 1.5 apart
+		public static MGUIButton[] Buttons(string name, Transform parent, Vector3 localPosition, int count) {
+			return Buttons(parent, localPosition, new Vector3(1.5f, 0f, 0f), Enumerable.Range(0, count).Select(i => name + i).ToArray());
 		}
 
 		// the digit meshes "0".."9", `colours` times (colour 1 = red)
@@ -132,6 +148,11 @@ namespace Example {
 			return go.AddComponent<TextMesh>();
 		}
 
+		// ControllerSound on the object with its 13 clips, named after SoundBase
+		public static void Sounds(GameObject go) {
+			go.AddComponent<ControllerSound>().soundBase = Array.ConvertAll(Enum.GetNames(typeof(SoundBase)), Clip);
+		}
+
 		// the main camera: orthographic, looking down at 45 degrees from the south-west
 		public static Camera MainCamera(Vector3 position, float size) {
 			GameObject go = Obj("Main Camera", null, position);
@@ -152,17 +173,13 @@ namespace Example {
 		}
 
 		// a prefab: a template root that never runs; only its copies do
-		public static GameObject Prefab(string name, System.Action<GameObject> build) {
+		public static GameObject Prefab(string name, Action<GameObject> build) {
 			Engine.BeginPrefab();
 			GameObject go = new GameObject(name);
 			go.transform.localPosition = new Vector3(0f, 0f, PANEL_Z);
 			build(go);
 			Engine.EndPrefab();
 			return go;
-		}
-
-		public static List<T> List<T>(params T[] items) {
-			return new List<T>(items);
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace Example {
@@ -27,29 +26,16 @@ namespace Example {
 			Kit.Fade(cam, true);
 			if (audio) {
 				GameObject go = Kit.Obj("Audio", null, Vector3.zero);
-				go.AddComponent<ControllerSound>().soundBase = Array.ConvertAll(Enum.GetNames(typeof(SoundBase)), Kit.Clip);
+				Kit.Sounds(go);
 				go.AddComponent<ControllerMusic>().listMusic = new AudioClip[] { Kit.Clip("MenuMusic") };
 			}
 			return cam;
 		}
 
-		// named buttons from `start` on, `step` apart, ButtonID = index
-		static MGUIButton[] Named(Transform parent, Vector3 start, Vector3 step, params string[] names) {
-			MGUIButton[] list = new MGUIButton[names.Length];
-			for (int i = 0; i < names.Length; i++) {
-				list[i] = Kit.Button(names[i], parent, start + step * i, i);
-			}
-			return list;
-		}
-
-		static Vector3 At(float x, float y) {
-			return new Vector3(x, y, Kit.HUD_Z);
-		}
-
 		static void Logo() {
 			Camera cam = ScreenCamera(false);
 			SceneLogo logo = Kit.Add<SceneLogo>("SceneLogo", null, Vector3.zero);
-			logo.rendererMat = Kit.Visual("Logo", cam.transform, At(0f, 0f), true);
+			logo.rendererMat = Kit.Visual("Logo", cam.transform, Kit.At(0f, 0f), true);
 			logo.scanFile = true;
 			logo.pause = 3f;
 			logo.nexSceneName = "Menu";
@@ -57,7 +43,7 @@ namespace Example {
 
 		static void Loading() {
 			Camera cam = Kit.MainCamera(Vector3.zero, 5f);
-			Kit.Add<Loading>("Loading", null, Vector3.zero).dots = Kit.Visuals("Dot", cam.transform, At(-0.1f, -3f), 3, false);
+			Kit.Add<Loading>("Loading", null, Vector3.zero).dots = Kit.Visuals("Dot", cam.transform, Kit.At(-0.1f, -3f), 3, false);
 		}
 
 		static void History() {
@@ -65,18 +51,18 @@ namespace Example {
 			SceneHistory history = Kit.Add<SceneHistory>("SceneHistory", null, Vector3.zero);
 			history.texts = new AlphaAnimation[3];
 			for (int i = 0; i < 3; i++) {
-				history.texts[i] = Kit.Visual("Story" + (i + 1), cam.transform, At(0f, 2f), false).gameObject.AddComponent<AlphaAnimation>();
+				history.texts[i] = Kit.Visual<AlphaAnimation>("Story" + (i + 1), cam.transform, Kit.At(0f, 2f), false);
 			}
-			history.man = Kit.Visual("Man", cam.transform, At(-4f, 0f), false).gameObject.AddComponent<AlphaAnimation>();
-			history.woman = Kit.Visual("Woman", cam.transform, At(4f, 0f), false).gameObject.AddComponent<AlphaAnimation>();
-			history.buttonNext = Kit.Button("HistoryNext", cam.transform, At(5f, -4f), 0);
+			history.man = Kit.Visual<AlphaAnimation>("Man", cam.transform, Kit.At(-4f, 0f), false);
+			history.woman = Kit.Visual<AlphaAnimation>("Woman", cam.transform, Kit.At(4f, 0f), false);
+			history.buttonNext = Kit.Button("HistoryNext", cam.transform, Kit.At(5f, -4f), 0);
 			history.buttonNext.blockButton = true;
 		}
 
 		static void SelectLevel() {
 			Camera cam = ScreenCamera(true);
 			SceneSelectLevel select = Kit.Add<SceneSelectLevel>("SceneSelectLevel", null, Vector3.zero);
-			MGUIButton[] b = Named(cam.transform, At(-4.5f, -4.3f), new Vector3(3f, 0f, 0f), "SelectBack", "SelectVilla", "SelectSandbox", "SelectContinue");
+			MGUIButton[] b = Kit.Buttons(cam.transform, Kit.At(-4.5f, -4.3f), new Vector3(3f, 0f, 0f), "SelectBack", "SelectVilla", "SelectSandbox", "SelectContinue");
 			select.buttonBack = b[0];
 			select.buttonVilla = b[1];
 			select.buttonSandbox = b[2];
@@ -85,19 +71,19 @@ namespace Example {
 			select.listRangRome = new Renderer[30];
 			for (int i = 0; i < 30; i++) {
 				int n = i + 1;
-				Vector3 at = At(-3.75f + 1.5f * (i % 6), 3.2f - 1.5f * (i / 6));
+				Vector3 at = Kit.At(-3.75f + 1.5f * (i % 6), 3.2f - 1.5f * (i / 6));
 				MGUIButton button = Kit.Button("Level" + n, cam.transform, at, n);
 				SelectLevelButton level = button.gameObject.AddComponent<SelectLevelButton>();
 				level.button = button;
 				level.number = Kit.Number("Level" + n + "Number", button.transform, new Vector3(0f, 0f, -0.1f), 1);
 				level.notCreateCity = Kit.Mesh("NotCreateCity");
 				select.levels[i] = level;
-				select.listRangRome[i] = Kit.Visual("Rank" + n, cam.transform, At(5.5f, 3f), false);
+				select.listRangRome[i] = Kit.Visual("Rank" + n, cam.transform, Kit.At(5.5f, 3f), false);
 			}
-			select.markR = Kit.Visual("Mark", cam.transform, At(0f, 0f), true);
+			select.markR = Kit.Visual("Mark", cam.transform, Kit.At(0f, 0f), true);
 			select.mark = select.markR.transform;
-			select.arrow = Kit.Visual("Arrow", cam.transform, At(-3.75f, 4.2f), false);
-			select.roseFx = Kit.Add<ParticleSystem>("Rose", cam.transform, At(0f, 0f));
+			select.arrow = Kit.Visual("Arrow", cam.transform, Kit.At(-3.75f, 4.2f), false);
+			select.roseFx = Kit.Add<ParticleSystem>("Rose", cam.transform, Kit.At(0f, 0f));
 		}
 
 		// the villa: 7 parts of 11 stages each (77 in all)
@@ -106,9 +92,9 @@ namespace Example {
 			SceneVilla villa = Kit.Add<SceneVilla>("SceneVilla", null, Vector3.zero);
 			villa.elements = new VillaElement[7];
 			villa.roseFx = new ParticleSystem[7];
-			villa.buttons = Named(cam.transform, At(-4.5f, -3f), new Vector3(1.5f, 0f, 0f), "Upgrade0", "Upgrade1", "Upgrade2", "Upgrade3", "Upgrade4", "Upgrade5", "Upgrade6");
+			villa.buttons = Kit.Buttons("Upgrade", cam.transform, Kit.At(-4.5f, -3f), 7);
 			for (int i = 0; i < 7; i++) {
-				Vector3 at = At(-4.5f + 1.5f * i, 1f);
+				Vector3 at = Kit.At(-4.5f + 1.5f * i, 1f);
 				VillaElementMaterial part = Kit.Add<VillaElementMaterial>("Part" + i, cam.transform, at);
 				part.rendererElement = Kit.Visual(part.gameObject, false);
 				part.list = new Texture[11];
@@ -120,9 +106,9 @@ namespace Example {
 				villa.elements[i] = part;
 				villa.roseFx[i] = Kit.Add<ParticleSystem>("Rose" + i, cam.transform, at);
 			}
-			villa.exit = Kit.Button("VillaExit", cam.transform, At(5f, -4.3f), 0);
-			villa.points = Kit.Number("VillaPoints", cam.transform, At(4f, 4f), 1);
-			villa.panelPoints = Kit.Visual("PointsPanel", cam.transform, At(4.5f, 4f), true);
+			villa.exit = Kit.Button("VillaExit", cam.transform, Kit.At(5f, -4.3f), 0);
+			villa.points = Kit.Number("VillaPoints", cam.transform, Kit.At(4f, 4f), 1);
+			villa.panelPoints = Kit.Visual("PointsPanel", cam.transform, Kit.At(4.5f, 4f), true);
 			Help(cam);
 		}
 
@@ -146,21 +132,21 @@ namespace Example {
 		static void EndLevel() {
 			Camera cam = ScreenCamera(true);
 			SceneEndLevel end = Kit.Add<SceneEndLevel>("SceneEndLevel", null, Vector3.zero);
-			end.fone = Kit.Visuals("EndPicture", cam.transform, At(0f, 0f), 3, false);
-			end.buttonNext = Kit.Button("EndNext", cam.transform, At(5f, -4f), 0);
+			end.fone = Kit.Visuals("EndPicture", cam.transform, Kit.At(0f, 0f), 3, false);
+			end.buttonNext = Kit.Button("EndNext", cam.transform, Kit.At(5f, -4f), 0);
 		}
 
 		static void Final() {
 			Camera cam = ScreenCamera(true);
-			Kit.Visual("FinalPicture", cam.transform, At(0f, 0f), true);
-			Kit.Add<SceneFinal>("SceneFinal", null, Vector3.zero).buttonNext = Kit.Button("FinalNext", cam.transform, At(5f, -4f), 0);
+			Kit.Visual("FinalPicture", cam.transform, Kit.At(0f, 0f), true);
+			Kit.Add<SceneFinal>("SceneFinal", null, Vector3.zero).buttonNext = Kit.Button("FinalNext", cam.transform, Kit.At(5f, -4f), 0);
 		}
 
 		static void DemoSpecialScreen() {
 			Camera cam = ScreenCamera(true);
-			Kit.Visual("DemoPicture", cam.transform, At(0f, 1f), true);
+			Kit.Visual("DemoPicture", cam.transform, Kit.At(0f, 1f), true);
 			SceneDemoSpecialScreen demo = Kit.Add<SceneDemoSpecialScreen>("SceneDemoSpecialScreen", null, Vector3.zero);
-			MGUIButton[] b = Named(cam.transform, At(-3f, -3f), new Vector3(3f, 0f, 0f), "DemoBack", "DemoBuy", "DemoExit");
+			MGUIButton[] b = Kit.Buttons(cam.transform, Kit.At(-3f, -3f), new Vector3(3f, 0f, 0f), "DemoBack", "DemoBuy", "DemoExit");
 			demo.buttonBack = b[0];
 			demo.buttonBuy = b[1];
 			demo.buttonExit = b[2];

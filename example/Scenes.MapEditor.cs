@@ -17,17 +17,21 @@ namespace Example {
 				Kit.Visual(p, true);
 				p.AddComponent<EarthForBuilding>();
 			});
-			editor.prefRoad = Kit.Prefab("RoadCentral1", p => {
-				Kit.Visual(p, true);
-				RoadStructure road = p.AddComponent<RoadStructure>();
-				road.tipStructure = Structures.Road1;
-				road.buildingClass = BuildingClass.Roads;
-				road.notRemove = true;
-			});
+			editor.prefRoad = Kit.Prefab("RoadCentral1", p => CentralRoad(p));
 			editor.colorForTip = Array.ConvertAll(Enum.GetNames(typeof(EarthTipFor)), n => new Material { name = n });
 			editor.folderForPoints = Kit.Obj("Points", null, Vector3.zero).transform;
 			editor.folderForRoads = Kit.Obj("Roads", null, Vector3.zero).transform;
 			editor.nomberLevel = "1";
+		}
+
+		// a cell of the central road (Road1, not removable), as the editor lays it and the levels hold it
+		internal static RoadStructure CentralRoad(GameObject go) {
+			Kit.Visual(go, true);
+			RoadStructure road = go.AddComponent<RoadStructure>();
+			road.tipStructure = Structures.Road1;
+			road.buildingClass = BuildingClass.Roads;
+			road.notRemove = true;
+			return road;
 		}
 	}
 }

@@ -17,19 +17,19 @@ namespace Example {
 			grap.screenOverlay.enabled = grap.bloomAndLensFlares.enabled = false;
 
 			SceneMenu menu = go.AddComponent<SceneMenu>();
-			MGUIButton[] b = Named(cam.transform, At(0f, 1f), new Vector3(0f, -1.5f, 0f), "MenuPlay", "MenuOptions", "MenuExit");
+			MGUIButton[] b = Kit.Buttons(cam.transform, Kit.At(0f, 1f), new Vector3(0f, -1.5f, 0f), "MenuPlay", "MenuOptions", "MenuExit");
 			menu.buttonNext = b[0];
 			menu.buttonOptions = b[1];
 			menu.buttonExit = b[2];
-			menu.buttonPlayer = Kit.Button("MenuPlayer", cam.transform, At(-4.5f, 3.5f), 0);
-			menu.buttonWelcome = Kit.Button("MenuWelcome", cam.transform, At(0f, 3.5f), 0);
-			menu.textWelcome = Kit.Text("Welcome", cam.transform, At(0f, 3.5f));
-			menu.textBackWelcome = Kit.Text("WelcomeShadow", cam.transform, At(0.05f, 3.45f));
+			menu.buttonPlayer = Kit.Button("MenuPlayer", cam.transform, Kit.At(-4.5f, 3.5f), 0);
+			menu.buttonWelcome = Kit.Button("MenuWelcome", cam.transform, Kit.At(0f, 3.5f), 0);
+			menu.textWelcome = Kit.Text("Welcome", cam.transform, Kit.At(0f, 3.5f));
+			menu.textBackWelcome = Kit.Text("WelcomeShadow", cam.transform, Kit.At(0.05f, 3.45f));
 			menu.prefPanelOptions = OptionsPanel();
 			menu.prefPanelExit = Kit.Prefab("PanelQuestionExitGame", p => p.AddComponent<PanelQuestionExitGame>().buttons = Question(p.transform, "Exit"));
 			menu.prefPanelProfile = ProfilePanels();
 			if (global::Scenes.DEMO_MODE) {
-				go.AddComponent<DemoMenu>().buttonBuy = Kit.Button("MenuBuy", cam.transform, At(4.5f, -3.5f), 0);
+				go.AddComponent<DemoMenu>().buttonBuy = Kit.Button("MenuBuy", cam.transform, Kit.At(4.5f, -3.5f), 0);
 				DemoVersion demo = Kit.Add<DemoVersion>("DemoVersion", null, Vector3.zero);
 				demo.style = new GUIStyle();
 				demo.style2 = new GUIStyle();

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace Example {
 	// The scene builders: one per scene name the scripts load.
 	public static partial class Scenes {

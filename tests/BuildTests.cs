@@ -89,7 +89,7 @@ namespace Tests {
 			ControllerTrading.IncreaseGoods(Goods.Stone, 1);
 			Do("click AttentionOk", "map 45 45", "click GrandStage3");
 			Assert.True(arch.Complited());
-			Assert.Equal(0, ControllerTrading.GetAmountGoods(Goods.Stone));
+			Assert.Equal(0, Stock(Goods.Stone));
 			Do("map 45 45");
 			Assert.DoesNotContain("PanelGrand", Host.Show());
 		}

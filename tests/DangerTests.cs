@@ -58,7 +58,7 @@ namespace Tests {
 			string screen = Host.Show();
 			Assert.Contains("number Army: 5\n", screen);
 			Assert.Contains("number ArmyMax: 5\n", screen);
-			Assert.Equal(1, ControllerTrading.GetAmountGoods(Goods.weapon));
+			Assert.Equal(1, Stock(Goods.weapon));
 			// a saved game brings the places back once, and the soldiers
 			Do("click Save", "wait 1", "click Load", "click LoadYes", "wait 3");
 			screen = Host.Show();

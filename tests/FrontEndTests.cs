@@ -72,7 +72,7 @@ namespace Tests {
 			Enter(1, "Anna");
 			Assert.Contains("text Welcome: Welcome, Anna!", Host.Show());
 			Assert.Equal("Anna", PlayerPrefs.GetString("1#PlayerName"));
-			Host.Start(DataPath, SavePath, 7);
+			Restart();
 			Load("Menu");
 			Assert.Contains("text Welcome: Welcome, Anna!", Host.Show());
 		}
@@ -116,7 +116,7 @@ namespace Tests {
 			Assert.InRange(Profile.Settings.VolumeMusic, 0.18f, 0.23f);
 			Assert.True(Profile.Settings.SuperGraphicsOn && Host.Find("Main Camera").GetComponent<ScreenOverlay>().enabled);
 			Assert.Equal("1280x720 False", Screen.width + "x" + Screen.height + " " + Screen.fullScreen);
-			Host.Start(DataPath, SavePath, 7);
+			Restart();
 			Load("Menu");
 			Host.Click("MenuOptions");
 			string show = Host.Show();

@@ -18,6 +18,11 @@ namespace Tests {
 			SavePath = Path.Combine(root, "save");
 			Directory.CreateDirectory(DataPath);
 			Directory.CreateDirectory(SavePath);
+			Restart();
+		}
+
+		// the example starts (again) on the test's folders, as when it quits and runs again
+		protected void Restart() {
 			Host.Start(DataPath, SavePath, 7);
 		}
 
@@ -31,6 +36,17 @@ namespace Tests {
 			GameObject go = Host.Find(name);
 			Assert.True(go != null, "no live object named " + name);
 			return go.GetComponent<T>();
+		}
+
+		protected static bool Blocked(string button) {
+			return Find<MGUIButton>(button).blockButton;
+		}
+
+		// each command must find what it clicks
+		protected static void Do(params string[] commands) {
+			foreach (string c in commands) {
+				Assert.Equal(string.Empty, Host.Command(c));
+			}
 		}
 
 		public virtual void Dispose() {

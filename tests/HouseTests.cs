@@ -1,13 +1,10 @@
 using Example;
-using UnityEngine;
 using Xunit;
 
 namespace Tests {
 	// Houses and their residents, the house panel, taxes, hover descriptions (issue 10). House levels: 1 needs a
 	// well its residents reach by road, 2 also 2 wheat every 3 s (see LevelScene.Balance).
 	public class HouseTests : LevelTest {
-		static int Wheat { get { return ControllerTrading.GetAmountGoods(Goods.Wheat); } }
-
 		[Fact]
 		public void J18_HouseRisesWithItsNeedsAndFallsWithoutThem() {
 			Level("Level2");
@@ -25,7 +22,7 @@ namespace Tests {
 			Assert.Contains("HouseStatus(House2), HouseLevel(Level2)", panel);
 			Assert.Contains("number HouseTax: 10\nnumber HousePeople: 8", panel);
 			Assert.Equal(8, ControllerTrading.Population);
-			Assert.True(Wheat < 40 && Wheat % 2 == 0);
+			Assert.True(Stock(Goods.Wheat) < 40 && Stock(Goods.Wheat) % 2 == 0);
 			// no well: the residents' way to it is gone, the house falls back level by level
 			Do("click Demolish", "map 48 55", "click RemoveYes", "wait 3", "map 47 54");
 			Assert.True(Shown("HouseStatus(Falling)") && Shown("LineFalling"));
@@ -52,7 +49,7 @@ namespace Tests {
 			Build("BuildBasic", "BuildHouse", 49, 56);
 			Build("BuildServices", "BuildWell", 49, 57);
 			Do("wait 14");
-			ControllerTrading.DecreaseGoods(Goods.Wheat, Wheat);
+			ControllerTrading.DecreaseGoods(Goods.Wheat, Stock(Goods.Wheat));
 			Do("wait 3", "map 49 56");
 			Assert.True(Shown("HouseStatus(Falling)") && Shown("HouseLevel(Level2)"));
 			Assert.NotNull(Host.Find("NeedWheat(WheatMissing)"));

@@ -22,10 +22,6 @@ namespace Tests {
 			return ((BuildingHouse)At(x, 54)).level;
 		}
 
-		static bool Blocked(string button) {
-			return Host.Find(button).GetComponent<MGUIButton>().blockButton;
-		}
-
 		[Fact]
 		public void J14_TheLevelStartsWithItsStockAndIntroThenResumesItsSave() {
 			Load("Level2");
@@ -38,7 +34,7 @@ namespace Tests {
 			int[] levels = { HouseLevel(45), HouseLevel(47), HouseLevel(49) };
 			Assert.DoesNotContain(0, levels);
 			// the example quits and runs again on the same save folder
-			Host.Start(DataPath, SavePath, 7);
+			Restart();
 			Level("Level2");
 			Assert.Equal(levels, new[] { HouseLevel(45), HouseLevel(47), HouseLevel(49) });
 			Assert.Equal(Structures.Well, At(49, 56).tipStructure);

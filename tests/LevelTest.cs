@@ -1,6 +1,5 @@
 using Example;
 using UnityEngine;
-using Xunit;
 
 namespace Tests {
 	// A test in a level of the example (see example/Level/LevelScene.cs for the map): the level is loaded and its
@@ -9,13 +8,6 @@ namespace Tests {
 		protected static void Level(string scene) {
 			Load(scene);
 			Host.Key(KeyCode.Space);
-		}
-
-		// each command must find what it clicks
-		protected static void Do(params string[] commands) {
-			foreach (string c in commands) {
-				Assert.Equal(string.Empty, Host.Command(c));
-			}
 		}
 
 		// a structure from a builder panel (HUD button, panel button) placed on the map, then placing stopped
@@ -33,7 +25,11 @@ namespace Tests {
 			return false;
 		}
 
-		protected static int Gold { get { return ControllerTrading.GetAmountGoods(Goods.Gold); } }
+		protected static int Stock(Goods g) {
+			return ControllerTrading.GetAmountGoods(g);
+		}
+
+		protected static int Gold { get { return Stock(Goods.Gold); } }
 
 		protected static BaseStructure At(int x, int z) {
 			return Map.GetBaseStructure(new VectorMap(x, z));

@@ -6,10 +6,6 @@ using Xunit;
 namespace Tests {
 	// Issue 14 (JOBS.md J30-J33): zoom and camera jumps, music and sound, the tutorial, attention messages.
 	public class LevelUiTests : LevelTest {
-		static bool Blocked(string button) {
-			return Find<MGUIButton>(button).blockButton;
-		}
-
 		[Fact]
 		public void J30_ZoomStepsStopAtTheEndsAndTheSaveKeepsTheStep() {
 			Level("Level2");

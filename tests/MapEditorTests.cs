@@ -6,23 +6,18 @@ using Xunit;
 namespace Tests {
 	// Issue 15: the map editor paints earth, lays and removes central roads, and saves the earth (JOBS.md J13).
 	public class MapEditorTests : GameTest {
-		// a click at a point of the editor's GUI (GUI coordinates: y from the top)
-		static void Gui(float x, float y) {
-			Host.Press(new Vector3(x, Screen.height - y, 0f), 0);
-		}
-
 		[Fact]
 		public void MapEditor_PaintsEarthLaysRoadsAndSavesTheEarth() {
 			string cwd = Directory.GetCurrentDirectory();
 			Directory.SetCurrentDirectory(SavePath);
 			try {
 				Load("MapEditor");
-				Gui(65f, 52f);
-				Gui(255f, 52f);
+				Host.Gui(65f, 52f);
+				Host.Gui(255f, 52f);
 				Assert.Equal(EarthTipFor.None, Map.GetEarthTip(new VectorMap(ControllerInput.GetVector3)));
 				Host.Map(20, 20, 0);
-				Gui(65f, 27f);
-				Gui(255f, 27f);
+				Host.Gui(65f, 27f);
+				Host.Gui(255f, 27f);
 				Host.Map(21, 21, 0);
 				Host.Key(KeyCode.S);
 				Assert.Equal(new[] { "20 20 Forest", "20 21 Forest", "21 20 Forest" }, File.ReadAllLines("Level1.txt"));

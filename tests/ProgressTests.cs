@@ -5,10 +5,6 @@ using Xunit;
 namespace Tests {
 	// Issue 8: story, level selection, villa, end of level, final, demo screens (JOBS.md J7-J12).
 	public class ProgressTests : GameTest {
-		static bool Blocked(string button) {
-			return Host.Find(button).GetComponent<MGUIButton>().blockButton;
-		}
-
 		[Fact]
 		public void Story_NextOpensBetweenStagesAndTheLastGoesToLevelSelection() {
 			Load("History");
@@ -86,8 +82,7 @@ namespace Tests {
 			Load("Villa");
 			Assert.True(Blocked("Upgrade3"));
 			Assert.False(Blocked("Upgrade2"));
-			Engine.SetMousePosition(Camera.main.WorldToScreenPoint(Host.Find("Upgrade2").transform.position));
-			Host.Wait(0.1f);
+			Do("hover Upgrade2", "wait 0.1");
 			Assert.Contains("Part2(Part2Stage1)", Host.Show());
 			Engine.SetMousePosition(Vector3.zero);
 			Host.Wait(0.1f);

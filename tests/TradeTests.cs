@@ -1,12 +1,9 @@
 using Example;
-using UnityEngine;
 using Xunit;
 
 namespace Tests {
 	// Production, warehouses and trading (issue 11, JOBS.md J20-J22): farms and workshops, the stock, caravans and ships.
 	public class TradeTests : LevelTest {
-		static int Stock(Goods g) { return ControllerTrading.GetAmountGoods(g); }
-
 		// a warehouse and a farm, both by the central road
 		static void Farm() {
 			Build("BuildBasic", "BuildWarehouse", 49, 48);

@@ -14,7 +14,7 @@ namespace Example {
 	static partial class LevelScene {
 		static void Hud(Camera cam) {
 			Transform screen = cam.transform;
-			PanelScreenBuilder builder = Kit.Add<PanelScreenBuilder>("BuilderHud", screen, At(0f, -11f));
+			PanelScreenBuilder builder = Kit.Add<PanelScreenBuilder>("BuilderHud", screen, Kit.At(0f, -11f));
 			builder.buttons = new MGUIButton[] {
 				Kit.Button("BuildBasic", builder.transform, new Vector3(-6f, 0f, 0f), 0),
 				Kit.Button("BuildServices", builder.transform, new Vector3(-4.5f, 0f, 0f), 1),
@@ -25,40 +25,40 @@ namespace Example {
 			builder.distroy = Kit.Button("Demolish", builder.transform, Vector3.zero, 0);
 			builder.prefBuildRoad = prefabs[(int)Structures.Road1];
 
-			MenuButtons menu = Kit.Add<MenuButtons>("MenuHud", screen, At(13f, 11f));
+			MenuButtons menu = Kit.Add<MenuButtons>("MenuHud", screen, Kit.At(13f, 11f));
 			menu.buttons = new MGUIButton[] {
 				Kit.Button("Menu", menu.transform, Vector3.zero, 0),
 				Kit.Button("Minus", menu.transform, new Vector3(-3f, 0f, 0f), 1),
 				Kit.Button("Plus", menu.transform, new Vector3(-1.5f, 0f, 0f), 2)
 			};
 			menu.buttons[0].myTag = "Menu";
-			PanelSaveLoad saveLoad = Kit.Add<PanelSaveLoad>("SaveLoadHud", screen, At(-6f, 11f));
+			PanelSaveLoad saveLoad = Kit.Add<PanelSaveLoad>("SaveLoadHud", screen, Kit.At(-6f, 11f));
 			saveLoad.buttons = new MGUIButton[] {
 				Kit.Button("Save", saveLoad.transform, Vector3.zero, 0),
 				Kit.Button("Load", saveLoad.transform, new Vector3(1.5f, 0f, 0f), 1)
 			};
-			Kit.Add<PanelScreenGold>("GoldHud", screen, At(-15f, 11f)).numberGold = Kit.Number("Gold", screen, At(-14f, 11f), 1);
+			Kit.Add<PanelScreenGold>("GoldHud", screen, Kit.At(-15f, 11f)).numberGold = Kit.Number("Gold", screen, Kit.At(-14f, 11f), 1);
 			Warehouse(screen);
-			PanelScreenTax tax = Counter<PanelScreenTax>("TaxHud", screen, At(15f, 7f));
+			PanelScreenTax tax = Counter<PanelScreenTax>("TaxHud", screen, Kit.At(15f, 7f));
 			tax.line = Line("TaxLine", tax.transform);
 			tax.number = Kit.Number("Tax", tax.transform, new Vector3(-2.5f, 0f, 0f), 1);
 			tax._render = (MeshRenderer)tax.renderer;
-			PanelScreenArmy army = Counter<PanelScreenArmy>("ArmyHud", screen, At(15f, 5.5f));
+			PanelScreenArmy army = Counter<PanelScreenArmy>("ArmyHud", screen, Kit.At(15f, 5.5f));
 			army.line = Line("ArmyLine", army.transform);
 			army.number = Kit.Number("Army", army.transform, new Vector3(-2.5f, 0f, 0f), 1);
 			army.numberMax = Kit.Number("ArmyMax", army.transform, new Vector3(-2.5f, -0.6f, 0f), 1);
 			army._render = (MeshRenderer)army.renderer;
-			PanelScreenListMission missions = Kit.Add<PanelScreenListMission>("MissionsHud", screen, At(15f, 3.5f));
+			PanelScreenListMission missions = Kit.Add<PanelScreenListMission>("MissionsHud", screen, Kit.At(15f, 3.5f));
 			missions.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 			missions.prefMission = MissionPrefab();
 
-			AttentionUp alarm = Kit.Add<AttentionUp>("AttentionUpHud", screen, At(0f, 11f));
+			AttentionUp alarm = Kit.Add<AttentionUp>("AttentionUpHud", screen, Kit.At(0f, 11f));
 			alarm.button = Kit.Button("AttentionUp", alarm.transform, Vector3.zero, 0);
 			alarm.button.renderer.enabled = false;
 			alarm.lineGo = alarm.button.gameObject;
 			alarm.meshFire = Kit.Mesh("Fire");
 			alarm.meshBandit = Kit.Mesh("Bandits");
-			ClickPrefect prefect = Kit.Add<ClickPrefect>("ClickPrefect", screen, At(0f, 6f));
+			ClickPrefect prefect = Kit.Add<ClickPrefect>("ClickPrefect", screen, Kit.At(0f, 6f));
 			prefect.panel = new Renderer[] { Kit.Visual("PrefectClicks", prefect.transform, Vector3.zero, false), Kit.Visual("PrefectLine", prefect.transform, new Vector3(0f, 0.5f, 0f), false) };
 			prefect.line = prefect.panel[1].transform;
 
@@ -71,17 +71,13 @@ namespace Example {
 			}
 		}
 
-		static Vector3 At(float x, float y) {
-			return new Vector3(x, y, Kit.HUD_Z);
-		}
-
 		// the goods of the warehouse: the HUD lays them out 0.07 apart (so it is scaled up) and fills Capacity0..4
 		static void Warehouse(Transform screen) {
-			PanelScreenWarehouse warehouse = Kit.Add<PanelScreenWarehouse>("WarehouseHud", screen, At(-15f, 9f));
+			PanelScreenWarehouse warehouse = Kit.Add<PanelScreenWarehouse>("WarehouseHud", screen, Kit.At(-15f, 9f));
 			warehouse.transform.localScale = new Vector3(15f, 15f, 15f);
 			warehouse.meshGoods = Meshes(goodsNames);
 			warehouse.meshDescription = Kit.Meshes("GoodsInfo", 22);
-			warehouse.warehouseCapacityRenderer = Array.ConvertAll(Kit.Visuals("Capacity", screen, At(-10.5f, 11f), 5, true), r => (MeshRenderer)r);
+			warehouse.warehouseCapacityRenderer = Array.ConvertAll(Kit.Visuals("Capacity", screen, Kit.At(-10.5f, 11f), 5, true), r => (MeshRenderer)r);
 			warehouse.prefElement = Kit.Prefab("Goods", go => {
 				go.transform.localPosition = Vector3.zero;
 				go.transform.localScale = new Vector3(0.06f, 0.06f, 0.06f);
@@ -90,7 +86,7 @@ namespace Example {
 				go.AddComponent<MGUIButton>();
 				PanelScreenGoodsElement element = go.AddComponent<PanelScreenGoodsElement>();
 				element.numberLine = Kit.Number("Amount", go.transform, new Vector3(1.2f, 0f, 0f), 1);
-				element.description = Kit.Visual("GoodsInfo", go.transform, new Vector3(4f, 0f, 0f), false).gameObject.AddComponent<MGUIDescriptionElement>();
+				element.description = Kit.Visual<MGUIDescriptionElement>("GoodsInfo", go.transform, new Vector3(4f, 0f, 0f), false);
 				element.stopCreate = Kit.Visual("GoodsStopped", go.transform, new Vector3(0f, 0f, -0.1f), false);
 			});
 		}
@@ -104,7 +100,7 @@ namespace Example {
 		}
 
 		static MGUILine Line(string name, Transform parent) {
-			return Kit.Visual(name, parent, new Vector3(0f, -0.6f, 0f), false).gameObject.AddComponent<MGUILine>();
+			return Kit.Visual<MGUILine>(name, parent, new Vector3(0f, -0.6f, 0f), false);
 		}
 
 		// one mission of the list: its goal picture, numbers and the Send button (blocked until the goal is met)
@@ -112,17 +108,13 @@ namespace Example {
 			return Kit.Prefab("Mission", go => {
 				PanelScreenMission m = go.AddComponent<PanelScreenMission>();
 				Transform t = go.transform;
-				MGUIDescriptionElement info = Kit.Visual("MissionGoodsInfo", t, new Vector3(-4f, 0f, 0f), false).gameObject.AddComponent<MGUIDescriptionElement>();
+				MGUIDescriptionElement info = Kit.Visual<MGUIDescriptionElement>("MissionGoodsInfo", t, new Vector3(-4f, 0f, 0f), false);
 				m.icoGoods = GoodsIcon("MissionGoods", t, new Vector3(-2f, 0f, 0f), info);
 				m.icoHomes = new Renderer[15];
 				for (int i = 0; i < 15; i++) {
 					m.icoHomes[i] = Kit.Visual("MissionHomeLevel" + (i + 2), t, new Vector3(-2f, 0f, 0.1f), false);
 				}
-				string[] goals = Enum.GetNames(typeof(PanelScreenMission.Mission));
-				m.missions = new Renderer[goals.Length];
-				for (int i = 0; i < goals.Length; i++) {
-					m.missions[i] = Kit.Visual("Goal" + goals[i], t, new Vector3(0f, 1f, 0f), false);
-				}
+				m.missions = Array.ConvertAll(Enum.GetNames(typeof(PanelScreenMission.Mission)), n => Kit.Visual("Goal" + n, t, new Vector3(0f, 1f, 0f), false));
 				m.endMission = Kit.Visual("MissionDone", t, new Vector3(0f, 0f, -0.1f), false);
 				m.panelAmoundUpdate = Kit.Visual("MissionHousePanel", t, new Vector3(1f, 0f, 0.1f), false);
 				m.panelBlank = Kit.Visual("MissionBlank", t, new Vector3(0f, 0f, 0.2f), false);

@@ -28,13 +28,8 @@ namespace Example {
 				p.meshBuildingTrading = Kit.Mesh("RemoveTradingText");
 				p.prefPointer = pointer;
 			});
-			pl.prefPanelAttention = Panel<PanelAttention>("PanelAttention", new[] { "AttentionClose", "AttentionOk" }, (go, p) => {
-				string[] kinds = Enum.GetNames(typeof(PanelAttention.Attention));
-				p.attentions = new Renderer[kinds.Length];
-				for (int i = 0; i < kinds.Length; i++) {
-					p.attentions[i] = Kit.Visual(kinds[i], go.transform, new Vector3(0f, 1f, 0f), false);
-				}
-			});
+			pl.prefPanelAttention = Panel<PanelAttention>("PanelAttention", new[] { "AttentionClose", "AttentionOk" },
+				(go, p) => p.attentions = Array.ConvertAll(Enum.GetNames(typeof(PanelAttention.Attention)), n => Kit.Visual(n, go.transform, new Vector3(0f, 1f, 0f), false)));
 			pl.prefPanelMenu = Panel<PanelMenu>("PanelMenu", new[] { "PauseClose", "PauseContinue", "PauseReset", "PauseOptions", "PauseToMenu", "PauseQuit" },
 				(go, p) => p.prefPanelOptions = Scenes.OptionsPanel());
 			pl.prefPanelBuildCancel = Panel<PanelBuildCancel>("PanelCancel", new[] { "BuildCancel" }, (go, p) => {
@@ -111,7 +106,7 @@ namespace Example {
 					Vector3 at = new Vector3(-3.75f + 1.5f * (i % 6), 2f - 1.5f * (i / 6), 0f);
 					PanelButtonBuilder b = Kit.Button<PanelButtonBuilder>("Build" + buttons[i], go.transform, at, i);
 					b.prefBuild = Prefab(buttons[i]);
-					b.infoPanel = Kit.Visual("Info" + buttons[i], b.transform, new Vector3(0f, -3.5f, 0f) - at, true).gameObject.AddComponent<MGUIElement>();
+					b.infoPanel = Kit.Visual<MGUIElement>("Info" + buttons[i], b.transform, new Vector3(0f, -3.5f, 0f) - at, true);
 					b.notStandartProcesBuild = typeof(T) == typeof(PanelBuilderSpecialBuildings) && i < 2;
 					p.buildButtons[i] = b;
 				}
@@ -160,8 +155,8 @@ namespace Example {
 			return Panel<PanelBuildingFactory>("PanelFactory", new[] { "FactoryClose", "FactoryOk" }, (go, p) => {
 				p.buttons[1].transform.localPosition = new Vector3(0f, -3f, 0f);
 				p.elements = new MGUIElement[] {
-					Kit.Visual("FactoryWorking", go.transform, new Vector3(0f, 2.5f, 0f), false).gameObject.AddComponent<MGUIElement>(),
-					Kit.Visual("FactoryStopped", go.transform, new Vector3(0f, 2.5f, 0f), false).gameObject.AddComponent<MGUIElement>()
+					Kit.Visual<MGUIElement>("FactoryWorking", go.transform, new Vector3(0f, 2.5f, 0f), false),
+					Kit.Visual<MGUIElement>("FactoryStopped", go.transform, new Vector3(0f, 2.5f, 0f), false)
 				};
 				p.textMessage = Meshes("NoJobs", "NoGoods", "FullWarehouse", "NoRoad", "NoPathToWarehouse");
 				p.textLine = new Transform[5];
@@ -173,7 +168,7 @@ namespace Example {
 					Kit.Number("FactoryUses1", go.transform, new Vector3(3f, 0f, 0f), 1),
 					Kit.Number("FactoryUses2", go.transform, new Vector3(3f, -1f, 0f), 1)
 				};
-				MGUIDescriptionElement info = Kit.Visual("FactoryGoodsInfo", go.transform, new Vector3(0f, -2f, 0f), false).gameObject.AddComponent<MGUIDescriptionElement>();
+				MGUIDescriptionElement info = Kit.Visual<MGUIDescriptionElement>("FactoryGoodsInfo", go.transform, new Vector3(0f, -2f, 0f), false);
 				p.icons = new PanelIcoGoodsCollect[5];
 				for (int i = 0; i < 5; i++) {
 					p.icons[i] = GoodsIcon("FactoryGoods" + i, go.transform, new Vector3(1.5f, 1f - 0.75f * i, 0f), info);

@@ -102,10 +102,10 @@ namespace Example {
 				s.playBuildFx = true;
 				s.price = go.AddComponent<BalancePrice>();
 				s.price.gold = gold;
-				s.description = Kit.Visual(name + "Info", go.transform, new Vector3(0f, 3f, 0f), false).gameObject.AddComponent<MGUIDescriptionElement>();
+				s.description = Kit.Visual<MGUIDescriptionElement>(name + "Info", go.transform, new Vector3(0f, 3f, 0f), false);
 				BaseBuilding b = s as BaseBuilding;
 				if (b != null) {
-					b.prevent = Kit.Visual(name + "Prevent", go.transform, new Vector3(0f, 2f, 0f), false).gameObject.AddComponent<BuildingPrevent>();
+					b.prevent = Kit.Visual<BuildingPrevent>(name + "Prevent", go.transform, new Vector3(0f, 2f, 0f), false);
 				}
 				if (build != null) {
 					build(go, s);
@@ -170,11 +170,9 @@ namespace Example {
 			});
 		}
 
-		// MeshScrolling on the object's own mesh, `keys` animation keys of 4 frames
+		// a visual with MeshScrolling on its own mesh, `keys` animation keys of 4 frames
 		static MeshScrolling Scroll(GameObject go, int keys) {
-			if (go.GetComponent<MeshRenderer>() == null) {
-				Kit.Visual(go, true);
-			}
+			Kit.Visual(go, true);
 			MeshScrolling s = go.AddComponent<MeshScrolling>();
 			s.countFrameX = 4;
 			s.countFrameY = keys;

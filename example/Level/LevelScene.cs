@@ -62,7 +62,7 @@ namespace Example {
 			EmotionsCreator emotions = game.AddComponent<EmotionsCreator>();
 			emotions.listMeshes = Meshes(Enum.GetNames(typeof(EmotionsCreator.ListEmotions)));
 			emotions.prefEmotion = emotion;
-			game.AddComponent<ControllerSound>().soundBase = Array.ConvertAll(Enum.GetNames(typeof(SoundBase)), Kit.Clip);
+			Kit.Sounds(game);
 			ControllerMusic music = game.AddComponent<ControllerMusic>();
 			music.levelScene = music.startNature = music.stopInEndScene = true;
 			music.listMusic = new AudioClip[] { Kit.Clip("LevelMusic1"), Kit.Clip("LevelMusic2") };
@@ -127,7 +127,7 @@ namespace Example {
 				h.howMuchTax = 5 * i;
 				h.howMuchPeople = 4 * i; // none while it is being settled (level 0)
 			}
-			bc.listStructuresForHouse = Kit.List(Structures.Well, Structures.Market, Structures.GrandioseBuildings);
+			bc.listStructuresForHouse = new List<Structures> { Structures.Well, Structures.Market, Structures.GrandioseBuildings };
 			bc.maxCapacityWarehouse = 400;
 			bc.returnPercentPriceForDestroy = 50;
 			bc.timeToFireBuilding = 60f;
@@ -151,20 +151,11 @@ namespace Example {
 			bg.goodsInLevel[(int)Goods.log] = 20;
 			bg.goodsInLevel[(int)Goods.Stone] = 60;
 			bg.isBanditsInLevel = level >= 5;
-			// the tutorial (level 1) offers a few buildings; barracks only where bandits come
-			bg.elementPanelBasicObjects = new bool[19];
-			for (int i = 0; i < basicButtons.Length; i++) {
-				bg.elementPanelBasicObjects[i] = level != 1 || i < 3;
-			}
+			// the tutorial (level 1) offers a few buildings; barracks only where bandits come (ControllerBandit opens 18)
+			bg.elementPanelBasicObjects = Offered(19, basicButtons.Length, 3);
 			bg.elementPanelBasicObjects[Array.IndexOf(basicButtons, "Barracks")] = bg.isBanditsInLevel;
-			bg.elementPanelInfrastructure = new bool[serviceButtons.Length];
-			for (int i = 0; i < serviceButtons.Length; i++) {
-				bg.elementPanelInfrastructure[i] = level != 1 || i == 0;
-			}
-			bg.elementPanelSpecialBuildings = new bool[specialButtons.Length];
-			for (int i = 0; i < specialButtons.Length; i++) {
-				bg.elementPanelSpecialBuildings[i] = level != 1;
-			}
+			bg.elementPanelInfrastructure = Offered(serviceButtons.Length, serviceButtons.Length, 1);
+			bg.elementPanelSpecialBuildings = Offered(specialButtons.Length, specialButtons.Length, 0);
 			bg.goodsInTradePanel = new bool[21];
 			foreach (Goods g in new Goods[] { Goods.Wheat, Goods.Flour, Goods.Vegetables, Goods.log, Goods.clay, Goods.ore, Goods.weapon, Goods.Planking, Goods.Stone }) {
 				bg.goodsInTradePanel[(int)g] = true;
@@ -186,6 +177,15 @@ namespace Example {
 			}
 		}
 
+		// which of a builder panel's `count` buttons the level offers: all, or in the tutorial the first `inTutorial`
+		static bool[] Offered(int length, int count, int inTutorial) {
+			bool[] offered = new bool[length];
+			for (int i = 0; i < count; i++) {
+				offered[i] = level != 1 || i < inTutorial;
+			}
+			return offered;
+		}
+
 		// the earth points, the central road and the sea path (see the map at the top); returns the road's ends
 		static Transform[] MapContent() {
 			Transform earth = Kit.Obj("Earth", null, Vector3.zero).transform;
@@ -198,14 +198,9 @@ namespace Example {
 			Transform road = Kit.Obj("CentralRoad", null, Vector3.zero).transform;
 			Transform[] ends = new Transform[2];
 			for (int z = 22; z <= 78; z++) {
-				GameObject cell = Kit.Obj("CentralRoad" + z, road, new Vector3(50f, 0f, z));
-				Kit.Visual(cell, true);
-				RoadStructure r = cell.AddComponent<RoadStructure>();
-				r.tipStructure = Structures.Road1;
-				r.buildingClass = BuildingClass.Roads;
-				r.notRemove = true;
+				RoadStructure r = Scenes.CentralRoad(Kit.Obj("CentralRoad" + z, road, new Vector3(50f, 0f, z)));
 				r.level = 1;
-				ends[z == 22 ? 0 : 1] = cell.transform;
+				ends[z == 22 ? 0 : 1] = r.transform;
 			}
 
 			SeaPointer sea = Kit.Add<SeaPointer>("SeaPath", null, Vector3.zero);
