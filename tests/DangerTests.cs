@@ -14,7 +14,7 @@ namespace Tests {
 			Assert.True(((BaseBuilding)At(49, 52)).IsFire);
 			// the alarm takes the camera to the fire
 			Do("click AttentionUp");
-			Assert.Equal(new Vector3(29f, 28f, 32f), Camera.main.transform.position);
+			Assert.Equal(new Vector3(49 - 44.8f / 1.4f, 44.8f, 52 - 44.8f / 1.4f), Camera.main.transform.position);
 			Do("wait 30");
 			Assert.Equal(Structures.Cinder, At(48, 51).tipStructure);
 			Assert.True(Shown("HelpPrefectText"));

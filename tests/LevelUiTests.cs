@@ -9,13 +9,17 @@ namespace Tests {
 		[Fact]
 		public void J30_ZoomStepsStopAtTheEndsAndTheSaveKeepsTheStep() {
 			Level("Level2");
-			Do("click Minus", "wait 1", "click Minus", "wait 1");
+			Build("BuildServices", "BuildWell", 49, 48);
+			Transform info = Host.Find("WellInfo").transform;
+			Do("click Minus", "wait 1", "click Minus", "wait 1", "hover 49 48", "wait 1.1");
 			Assert.Equal(0, CameraOrthographicSize._this.GetID);
 			Assert.True(Blocked("Minus"));
-			Do("click Plus", "wait 1", "click Plus", "wait 1", "click Plus", "wait 1");
+			Assert.InRange(info.localScale.x, 14f, 15f);
+			Do("click Plus", "wait 1", "click Plus", "wait 1", "click Plus", "wait 1", "hover 49 48", "wait 1.1");
 			Assert.Equal(2, CameraOrthographicSize._this.GetID);
 			Assert.True(Blocked("Plus") && !Blocked("Minus"));
 			Assert.InRange(Camera.main.orthographicSize, 19.9f, 20f);
+			Assert.InRange(info.localScale.x, 49.5f, 50f);
 			Do("click Save");
 			Level("Level2");
 			Assert.Equal(20f, Camera.main.orthographicSize);
@@ -27,8 +31,12 @@ namespace Tests {
 			Level("Level2");
 			Build("BuildBasic", "BuildHouse", 49, 52);
 			Build("BuildServices", "BuildWell", 49, 48);
+			Build("BuildServices", "BuildPrefect", 47, 47);
 			Host.Wait(12f);
-			Assert.Contains("music: LevelMusic", Host.Show());
+			string first = Host.Show();
+			Assert.Contains("music: LevelMusic", first);
+			// the camera rests: a nearby building's own sound plays (SoundListener)
+			Assert.Contains("PrefectSound", first);
 			Do("click Menu", "click PauseOptions", "click NatureOnly", "drag SoundSlider -50", "click OptionsOk", "wait 6");
 			string show = Host.Show();
 			Assert.Contains("music: Nature\n", show);
@@ -76,7 +84,7 @@ namespace Tests {
 			Assert.False(Shown("FullWarehouse"));
 			// a minute after it was built the warehouse burns: the alarm's button turns the camera to it
 			Do("click AttentionUp");
-			Assert.Equal(new VectorMap(29, 28), VectorMap.Convert(Camera.main.transform.position));
+			Assert.Equal(new VectorMap(17, 16), VectorMap.Convert(Camera.main.transform.position));
 			Do("wait 12");
 			Assert.True(Shown("FullWarehouse"));
 		}

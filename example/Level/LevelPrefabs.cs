@@ -103,6 +103,7 @@ namespace Example {
 				s.price = go.AddComponent<BalancePrice>();
 				s.price.gold = gold;
 				s.description = Kit.Visual<MGUIDescriptionElement>(name + "Info", go.transform, new Vector3(0f, 3f, 0f), false);
+				s.description.scaling = true;
 				BaseBuilding b = s as BaseBuilding;
 				if (b != null) {
 					b.prevent = Kit.Visual<BuildingPrevent>(name + "Prevent", go.transform, new Vector3(0f, 2f, 0f), false);
@@ -119,6 +120,7 @@ namespace Example {
 				s.balance = go.AddComponent<BalanceInfrastructure>();
 				s.balance.timeLine = 3f;
 				go.AddComponent<AudioSource>().clip = Kit.Clip(name + "Sound");
+				s.soundFx = true;
 				build(go, s);
 			});
 		}

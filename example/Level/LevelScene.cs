@@ -33,7 +33,8 @@ namespace Example {
 
 		public static void Build() {
 			level = global::Scenes.GetNomberLevel();
-			Camera cam = Kit.MainCamera(new Vector3(30f, 28f, 30f), 16f);
+			// high enough that SoundListener's spot, 32 cells ahead of the camera, is the cell looked at
+			Camera cam = Kit.MainCamera(new Vector3(18f, 44.8f, 18f), 16f);
 			CameraOrthographicSize zoom = cam.gameObject.AddComponent<CameraOrthographicSize>();
 			zoom.sizes = new float[] { 12f, 16f, 20f };
 			zoom.idOrthographicSize = 1;
@@ -97,6 +98,7 @@ namespace Example {
 			travellers.roadB = ends[1];
 			travellers.pauseRndA = 10f;
 			travellers.pauseRndB = 30f;
+			Kit.Add<SoundListener>("SoundListener", null, Vector3.zero);
 			Hud(cam);
 		}
 
