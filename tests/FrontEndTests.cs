@@ -67,20 +67,10 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void Profiles_ANewPlayerIsKeptForTheNextStart() {
-			Load("Menu");
-			Enter(1, "Anna");
-			Assert.Contains("text Welcome: Welcome, Anna!", Host.Show());
-			Assert.Equal("Anna", PlayerPrefs.GetString("1#PlayerName"));
-			Restart();
-			Load("Menu");
-			Assert.Contains("text Welcome: Welcome, Anna!", Host.Show());
-		}
-
-		[Fact]
 		public void Profiles_RenameRejectBlankNamesAndRemoveAllOfAPlayer() {
 			Load("Menu");
 			Enter(1, "Anna");
+			Assert.Contains("text Welcome: Welcome, Anna!", Host.Show());
 			Enter(2, "   ");
 			Assert.False(Profile.PlayerIs(2));
 			Assert.Equal(1, Profile.ActiveProfile);

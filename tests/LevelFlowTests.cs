@@ -41,6 +41,12 @@ namespace Tests {
 			Assert.Equal(Structures.Road1, At(45, 55).tipStructure);
 			Assert.Equal(2600, Gold);
 			Assert.Equal(0, CameraOrthographicSize._this.GetID);
+			// the saved zoom step is taken at once, with its buttons' locks
+			Assert.Equal(12f, Camera.main.orthographicSize);
+			Assert.True(Blocked("Minus") && !Blocked("Plus"));
+			// the last level starts with its own intro and house mission
+			Load("Level30");
+			Assert.True(Shown("Hello30") && Shown("MissionHouseText(HouseMissionLevel30)"));
 		}
 
 		[Fact]

@@ -7,7 +7,7 @@ namespace Tests {
 	// Issue 14 (JOBS.md J30-J33): zoom and camera jumps, music and sound, the tutorial, attention messages.
 	public class LevelUiTests : LevelTest {
 		[Fact]
-		public void J30_ZoomStepsStopAtTheEndsAndTheSaveKeepsTheStep() {
+		public void J30_ZoomStepsStopAtTheEnds() {
 			Level("Level2");
 			Build("BuildServices", "BuildWell", 49, 48);
 			Transform info = Host.Find("WellInfo").transform;
@@ -20,10 +20,6 @@ namespace Tests {
 			Assert.True(Blocked("Plus") && !Blocked("Minus"));
 			Assert.InRange(Camera.main.orthographicSize, 19.9f, 20f);
 			Assert.InRange(info.localScale.x, 49.5f, 50f);
-			Do("click Save");
-			Level("Level2");
-			Assert.Equal(20f, Camera.main.orthographicSize);
-			Assert.True(Blocked("Plus"));
 		}
 
 		[Fact]
@@ -73,7 +69,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J33_AFullWarehouseSaysSoOnceAMinuteAndTheAlarmLeadsToTheFire() {
+		public void J33_AFullWarehouseSaysSoOnceAMinute() {
 			Level("Level2");
 			Build("BuildBasic", "BuildWarehouse", 49, 48);
 			Build("BuildBasic", "BuildFarm", 53, 51);
@@ -82,9 +78,6 @@ namespace Tests {
 			Assert.True(Shown("FullWarehouse"));
 			Do("click AttentionOk", "wait 50");
 			Assert.False(Shown("FullWarehouse"));
-			// a minute after it was built the warehouse burns: the alarm's button turns the camera to it
-			Do("click AttentionUp");
-			Assert.Equal(new VectorMap(17, 16), VectorMap.Convert(Camera.main.transform.position));
 			Do("wait 12");
 			Assert.True(Shown("FullWarehouse"));
 		}

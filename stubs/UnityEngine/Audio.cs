@@ -36,8 +36,6 @@ namespace UnityEngine {
 			time = 0f;
 		}
 
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-
 		public void PlayOneShot(AudioClip clip, float volumeScale) {
 			if (!Object.IsNull(clip)) Engine.SoundsPlayed.Add(clip.name);
 		}

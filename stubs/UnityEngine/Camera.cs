@@ -2,10 +2,8 @@
 namespace UnityEngine {
 
 	public class Camera : Behaviour {
-		public bool orthographic { get; set; } = true;
 		public float orthographicSize { get; set; } = 5f;
 		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
 		public float aspect { get { return Screen.height == 0 ? 1f : (float)Screen.width / Screen.height; } }
 
 		// The first enabled live camera tagged "MainCamera".
@@ -20,10 +18,8 @@ namespace UnityEngine {
 		internal override void CopyEngineState(Component source) {
 			base.CopyEngineState(source);
 			Camera c = (Camera)source;
-			orthographic = c.orthographic;
 			orthographicSize = c.orthographicSize;
 			nearClipPlane = c.nearClipPlane;
-			farClipPlane = c.farClipPlane;
 		}
 
 		// Screen (0,0) is bottom left, (Screen.width, Screen.height) top right; z is the distance along forward.

@@ -26,7 +26,6 @@ namespace UnityEngine {
 		}
 
 		public T GetComponent<T>() where T : Component { return (object)m_GameObject == null ? null : m_GameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return (object)m_GameObject == null ? null : m_GameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>() where T : Component { return (object)m_GameObject == null ? null : m_GameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return (object)m_GameObject == null ? new T[0] : m_GameObject.GetComponentsInChildren<T>(); }
 

@@ -26,7 +26,7 @@ namespace UnityEngine {
 		static bool s_Dirty;
 
 		// Unscaled seconds one frame lasts.
-		public static float FrameTime { get; set; } = 0.05f;
+		public static float FrameTime { get; } = 0.05f;
 		public static bool HasQuit { get; private set; }
 
 		// Debug.Log lines, OpenURL addresses, unknown scenes and script exceptions, in order.
@@ -79,7 +79,6 @@ namespace UnityEngine {
 		}
 
 		public static void Run(float seconds) {
-			if (FrameTime <= 0f) throw new InvalidOperationException("Engine.FrameTime must be positive");
 			double elapsed = 0.0;
 			while (!HasQuit && elapsed < seconds - 1e-6) {
 				Frame();

@@ -6,9 +6,6 @@ namespace UnityEngine {
 	[Serializable]
 	public class GUIStyle {
 		public int fontSize;
-
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { fontSize = other.fontSize; }
 	}
 
 	public class Event {
@@ -24,17 +21,13 @@ namespace UnityEngine {
 		static string s_NextName, s_Focused;
 		static bool s_TypedUsed;
 
-		public static void Label(Rect position, string text) { Record(text); }
 		public static void Label(Rect position, string text, GUIStyle style) { Record(text); }
-		public static void Box(Rect position, string text) { Record(text); }
 		public static void Box(Rect position, string text, GUIStyle style) { Record(text); }
 
 		public static bool Button(Rect position, string text) {
 			Record(text);
 			return Released() && position.Contains(Event.current.mousePosition);
 		}
-
-		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, text); }
 
 		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount) {
 			s_NextName = null;
@@ -52,9 +45,6 @@ namespace UnityEngine {
 
 		public static void SetNextControlName(string name) { s_NextName = name; }
 		public static void FocusControl(string name) { s_Focused = name; }
-
-		public static string TextField(Rect position, string text) { return TextField(position, text, -1, null); }
-		public static string TextField(Rect position, string text, int maxLength) { return TextField(position, text, maxLength, null); }
 
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) {
 			string name = s_NextName;

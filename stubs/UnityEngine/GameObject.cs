@@ -11,8 +11,6 @@ namespace UnityEngine {
 		internal string m_Tag = "Untagged";
 		readonly Transform m_Transform;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) {
 			this.name = name;
 			m_Template = Engine.s_PrefabMode;
@@ -54,12 +52,6 @@ namespace UnityEngine {
 		public T GetComponent<T>() where T : Component {
 			foreach (Component c in m_Components)
 				if (c is T t && !c.m_Destroyed) return t;
-			return null;
-		}
-
-		public Component GetComponent(Type type) {
-			foreach (Component c in m_Components)
-				if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
 

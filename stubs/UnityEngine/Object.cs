@@ -32,7 +32,6 @@ namespace UnityEngine {
 
 		public override bool Equals(object other) { return ReferenceEquals(this, other); }
 		public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
-		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public static Object Instantiate(Object original) {
 			return Cloner.Clone(original, false, Vector3.zero, Quaternion.identity);

@@ -18,16 +18,13 @@ namespace UnityEngine {
 	}
 
 	public class BoxCollider : Collider {
-		public Vector3 center { get; set; } = Vector3.zero;
 		public Vector3 size { get; set; } = Vector3.one;
 
-		internal override Vector3 BoxCenter { get { return center; } }
 		internal override Vector3 BoxSize { get { return size; } }
 
 		internal override void CopyEngineState(Component source) {
 			base.CopyEngineState(source);
 			BoxCollider b = (BoxCollider)source;
-			center = b.center;
 			size = b.size;
 		}
 	}

@@ -108,18 +108,10 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Texture : Object {
-		internal int m_Width, m_Height;
-
-		public int width { get { return m_Width; } }
-		public int height { get { return m_Height; } }
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture {
-		public Texture2D(int width, int height) {
-			m_Width = width;
-			m_Height = height;
-		}
+		public Texture2D(int width, int height) { }
 	}
 
 	public class TextMesh : Component {
@@ -137,28 +129,17 @@ namespace UnityEngine {
 		internal override void CopyEngineState(Component source) { isPlaying = ((ParticleSystem)source).isPlaying; }
 	}
 
-	// Reads a "file://" address at once; the texture is blank, sized from a PNG header when there is one.
+	// A "file://" address; the texture is blank, named after the file.
 	public class WWW {
 		readonly string m_Path;
 
 		public WWW(string url) {
-			this.url = url;
 			m_Path = url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? url.Substring(7) : url;
-			bytes = File.Exists(m_Path) ? File.ReadAllBytes(m_Path) : new byte[0];
 		}
-
-		public string url { get; private set; }
-		byte[] bytes;
 
 		public Texture2D texture {
 			get {
-				int width = 8, height = 8;
-				byte[] b = bytes;
-				if (b.Length >= 24 && b[0] == 0x89 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G') {
-					width = b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19];
-					height = b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23];
-				}
-				Texture2D t = new Texture2D(width, height);
+				Texture2D t = new Texture2D(8, 8);
 				t.name = Path.GetFileNameWithoutExtension(m_Path ?? "");
 				return t;
 			}

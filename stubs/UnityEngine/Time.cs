@@ -7,7 +7,6 @@ namespace UnityEngine {
 		internal static int s_FrameCount;
 
 		public static float deltaTime { get { return s_DeltaTime; } }
-		public static float time { get { return (float)s_Time; } }
 		public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }
 		public static float timeSinceLevelLoad { get { return (float)s_LevelTime; } }
 		public static int frameCount { get { return s_FrameCount; } }

@@ -86,8 +86,4 @@ public struct VectorMap {
     public override int GetHashCode() {
         return x * 1000 + z;
     }
-
-    public override string ToString() {
-        return x + ":" + z;
-    }
 }
