@@ -45,7 +45,9 @@ public class ControllerTrading : MonoBehaviour
 		for (int i = 0; i < amountGoods.Length; i ++)
         {
 			amountGoods[i] = 0;
+			PanelScreenWarehouse._this.UpdateAmountGoods((Goods)i, 0);
 		}
+		PanelScreenGold.Gold(0);
 	}
 	
 	public static void NoGoods ()

@@ -45,10 +45,15 @@ namespace Tests {
 		public void LoadingASaveDoesNotCountTheStockTwice() {
 			Level("Level2");
 			Build("BuildBasic", "BuildWarehouse", 49, 48);
+			// goods and gold saved at 0 show 0 again, not the level's start amount
+			ControllerTrading.DecreaseGoods(Goods.Stone, 60);
+			ControllerTrading.DecreaseGoods(Goods.Gold, Gold);
 			Do("click Save", "wait 1.5", "click Load", "click LoadYes", "wait 3");
 			Assert.NotNull(At(48, 47));
-			Assert.Equal(120, ControllerTrading.WarehouseAmountGoods);
-			Assert.True(Shown("Capacity1") && !Shown("Capacity2"));
+			Assert.Equal(60, ControllerTrading.WarehouseAmountGoods);
+			Assert.Contains("number Gold: 0\n", Host.Show());
+			Assert.Contains("number Amount(Stone): 0\n", Host.Show());
+			Assert.True(Shown("Capacity0") && !Shown("Capacity1"));
 		}
 
 		[Fact]
