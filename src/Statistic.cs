@@ -22,6 +22,7 @@ public class Statistic : MonoBehaviour
 	
 	public List<BuildingHouse> listHouse = new List<BuildingHouse>();
 	public List<BaseTrading> listTradingBuilding = new List<BaseTrading>();
+	public List<BaseGardenStatue> listGardenStatue = new List<BaseGardenStatue>(); // сады и статуи, уже раздавшие баллы.
 	public List<BaseStructure> listBaseStructure = new List<BaseStructure>();
 	public List<BuildingPrefect> listBuildingPrefect = new List<BuildingPrefect>();
 	public List<Caravan> listCaravans = new List<Caravan>();

@@ -100,11 +100,17 @@ namespace Tests {
 			Build("BuildBasic", "BuildHouse", 45, 52);
 			Build("BuildBasic", "BuildHouse", 45, 40);
 			Build("BuildSpecial", "BuildGarden3", 44, 55);
+			// a house built after the garden counts it too, once, and so do both after a load
+			Build("BuildBasic", "BuildHouse", 47, 52);
 			Host.Wait(4f);
 			Assert.True(((BuildingHouse)At(45, 52)).IsGardenStatuePastTimeLine);
+			Assert.True(((BuildingHouse)At(47, 52)).IsGardenStatuePastTimeLine);
 			Assert.False(((BuildingHouse)At(45, 40)).IsGardenStatuePastTimeLine);
+			Do("click Save", "wait 1.5", "click Load", "click LoadYes", "wait 3", "key Space", "wait 4");
+			Assert.True(((BuildingHouse)At(45, 52)).IsGardenStatuePastTimeLine && ((BuildingHouse)At(47, 52)).IsGardenStatuePastTimeLine);
 			Do("click Demolish", "map 44 55", "click RemoveYes", "wait 4");
 			Assert.False(((BuildingHouse)At(45, 52)).IsGardenStatuePastTimeLine);
+			Assert.False(((BuildingHouse)At(47, 52)).IsGardenStatuePastTimeLine);
 		}
 	}
 }

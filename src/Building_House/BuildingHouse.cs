@@ -59,6 +59,7 @@ public class BuildingHouse : BaseBuilding
 
     protected override void Start() {
         base.Start();
+        BaseGardenStatue.AddToHouse(this); //сады и статуи, построенные раньше дома
 
         for (int a = 0; a < listMeshBlockTexture.Length; a++)
             meshSetTile[a] = new MeshSetTile(listMeshBlockTexture[a], 4, 4);

@@ -7,6 +7,7 @@ public class BaseGardenStatue : BaseStructure {
 	protected override void Start() {
 		base.Start();
 		Add();
+		Statistic.Instance.listGardenStatue.Add(this);
 	}
 	
 	private void Add() {
@@ -17,7 +18,17 @@ public class BaseGardenStatue : BaseStructure {
 		}
 	}
 	
+	// дом, построенный после сада или статуи, сам получает их баллы.
+	public static void AddToHouse(BuildingHouse BH) {
+		foreach (BaseGardenStatue GS in Statistic.Instance.listGardenStatue) {
+			if (Vector3.Distance(GS.GetVectorMap.GetVector3, BH.GetVectorMap.GetVector3) <= RANGE) {
+				BH.GardenStatueAdd(GS);
+			}
+		}
+	}
+	
 	public override void Remove() {
+		Statistic.Instance.listGardenStatue.Remove(this);
 		foreach (BuildingHouse BH in Statistic.Instance.listHouse) {
 			if (Vector3.Distance(GetVectorMap.GetVector3, BH.GetVectorMap.GetVector3) <= RANGE) {
 				BH.GardenStatueRemove(this);
