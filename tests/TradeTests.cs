@@ -101,6 +101,22 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void J22_TheSeventhTradingBuildingIsRefusedUnpaidAndTheTradersListStillOpens() {
+			Level("Sandbox");
+			Build("BuildBasic", "BuildHarbour", 59, 43);
+			for (int z = 42; z <= 50; z += 2) {
+				Build("BuildBasic", "BuildTraders", 49, z);
+			}
+			int gold = Gold;
+			Build("BuildBasic", "BuildTraders", 49, 54);
+			Assert.True(Shown("MaximumBuilding"));
+			Assert.Null(At(49, 54));
+			Assert.Equal(gold, Gold);
+			Do("click AttentionOk", "click Trade");
+			Assert.NotNull(Host.Find("Trader5(Caravan)"));
+		}
+
+		[Fact]
 		public void TradingRefusesShortGoodsMoreBlocksAndMissingGoldAndReturnsReservedGoods() {
 			Level("Level2");
 			Build("BuildBasic", "BuildTraders", 49, 52);

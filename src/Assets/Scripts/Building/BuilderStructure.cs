@@ -47,6 +47,11 @@ public class BuilderStructure : MonoBehaviour {
 			PanelAttention.LoadPanel(PanelAttention.Attention.CentralRoad);
 			return;
 		}
+		// торговых зданий не больше, чем кнопок в списке торговцев
+		if (structure is BaseTrading && Statistic.Instance.listTradingBuilding.Count >= MGUIPanelLoader._this.prefPanelListTraders.GetComponent<PanelListTraders>().butTrading.Length) {
+			PanelAttention.LoadPanel(PanelAttention.Attention.MaximumBuilding);
+			return;
+		}
 		if (!structure.price.IsPrice()) {
 			ControllerTrading.NoGoods();
 			return;
