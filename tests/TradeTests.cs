@@ -45,10 +45,15 @@ namespace Tests {
 		public void LoadingASaveDoesNotCountTheStockTwice() {
 			Level("Level2");
 			Build("BuildBasic", "BuildWarehouse", 49, 48);
+			// goods and gold saved at 0 show 0 again, not the level's start amount
+			ControllerTrading.DecreaseGoods(Goods.Stone, 60);
+			ControllerTrading.DecreaseGoods(Goods.Gold, Gold);
 			Do("click Save", "wait 1.5", "click Load", "click LoadYes", "wait 3");
 			Assert.NotNull(At(48, 47));
-			Assert.Equal(120, ControllerTrading.WarehouseAmountGoods);
-			Assert.True(Shown("Capacity1") && !Shown("Capacity2"));
+			Assert.Equal(60, ControllerTrading.WarehouseAmountGoods);
+			Assert.Contains("number Gold: 0\n", Host.Show());
+			Assert.Contains("number Amount(Stone): 0\n", Host.Show());
+			Assert.True(Shown("Capacity0") && !Shown("Capacity1"));
 		}
 
 		[Fact]
@@ -93,6 +98,22 @@ namespace Tests {
 			Assert.Equal(2020 + 15, Gold);
 			Assert.NotNull(Host.Find("Trader0(Caravan)"));
 			Assert.NotNull(Host.Find("Trader1(Ship)"));
+		}
+
+		[Fact]
+		public void J22_TheSeventhTradingBuildingIsRefusedUnpaidAndTheTradersListStillOpens() {
+			Level("Sandbox");
+			Build("BuildBasic", "BuildHarbour", 59, 43);
+			for (int z = 42; z <= 50; z += 2) {
+				Build("BuildBasic", "BuildTraders", 49, z);
+			}
+			int gold = Gold;
+			Build("BuildBasic", "BuildTraders", 49, 54);
+			Assert.True(Shown("MaximumBuilding"));
+			Assert.Null(At(49, 54));
+			Assert.Equal(gold, Gold);
+			Do("click AttentionOk", "click Trade");
+			Assert.NotNull(Host.Find("Trader5(Caravan)"));
 		}
 
 		[Fact]
