@@ -18,6 +18,12 @@ namespace Tests {
 			Do("wait 30");
 			Assert.Equal(Structures.Cinder, At(48, 51).tipStructure);
 			Assert.True(Shown("HelpPrefectText"));
+			// the tutorial (level 1) offers no prefect: no fires there
+			Level("Level1");
+			Do("click HelpSkip");
+			Build("BuildBasic", "BuildHouse", 49, 52);
+			Do("wait 61");
+			Assert.False(((BaseBuilding)At(49, 52)).IsFire);
 		}
 
 		[Fact]

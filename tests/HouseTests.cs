@@ -2,8 +2,8 @@ using Example;
 using Xunit;
 
 namespace Tests {
-	// Houses and their residents, the house panel, taxes, hover descriptions (issue 10). House levels: 1 needs a
-	// well its residents reach by road, 2 also 2 wheat every 3 s (see LevelScene.Balance).
+	// Houses and their residents, the house panel, taxes, hover descriptions (issue 10). House levels: 1 needs
+	// nothing (its residents go out by road), 2 a well they reach and 2 wheat every 3 s (see LevelScene.Balance).
 	public class HouseTests : LevelTest {
 		[Fact]
 		public void J18_HouseRisesWithItsNeedsAndFallsWithoutThem() {
@@ -14,37 +14,39 @@ namespace Tests {
 			Build("BuildServices", "BuildWell", 48, 55);
 			Do("map 47 54");
 			Assert.True(Shown("HouseStatus(House0)") && Shown("LineRising"));
-			Do("wait 6");
-			Assert.True(Shown("HouseLevel(Level1)"));
+			Do("wait 8");
+			Assert.True(Shown("HouseStatus(House1)"));
 			Assert.NotNull(Host.Find("Resident(Clone)"));
-			Do("wait 6");
+			Do("wait 8");
 			string panel = Host.Show();
 			Assert.Contains("HouseStatus(House2), HouseLevel(Level2)", panel);
 			Assert.Contains("number HouseTax: 10\nnumber HousePeople: 8", panel);
 			Assert.Equal(8, ControllerTrading.Population);
 			Assert.True(Stock(Goods.Wheat) < 40 && Stock(Goods.Wheat) % 2 == 0);
-			// no well: the residents' way to it is gone, the house falls back level by level
+			// no well: the residents' way to it is gone, the house falls back to level 1
 			Do("click Demolish", "map 48 55", "click RemoveYes", "wait 3", "map 47 54");
 			Assert.True(Shown("HouseStatus(Falling)") && Shown("LineFalling"));
+			Assert.NotNull(Host.Find("NeedWell(WellMissing)"));
 			Do("wait 20");
-			Assert.True(Shown("HouseStatus(House0)"));
-			Assert.Equal(0, ControllerTrading.Population);
+			Assert.True(Shown("HouseStatus(House1)"));
+			Assert.Equal(4, ControllerTrading.Population);
 			Do("click HouseClose");
 			Assert.DoesNotContain("PanelHouse", Host.Show());
+			// a well on its road again: it rises again
+			Build("BuildServices", "BuildWell", 48, 55);
+			Do("wait 16");
+			Assert.Equal(2, ((BuildingHouse)At(47, 54)).level);
 		}
 
 		[Fact]
 		public void HouseShortOfANeedFallsBackAndItsPanelShowsIt() {
 			Level("Level2");
-			// no road: no resident comes out to find the well beside the house
+			// no road: no resident comes out to find the well beside the house, which stays at level 1
 			Build("BuildBasic", "BuildHouse", 45, 45);
 			Build("BuildServices", "BuildWell", 46, 45);
-			Do("wait 8", "map 45 45");
+			Do("wait 18");
 			Assert.Null(Host.Find("Resident(Clone)"));
-			Assert.True(Shown("HouseStatus(Falling)"));
-			Assert.NotNull(Host.Find("NeedWell(WellMissing)"));
-			Do("wait 10");
-			Assert.Equal(0, ((BuildingHouse)At(45, 45)).level);
+			Assert.Equal(1, ((BuildingHouse)At(45, 45)).level);
 			// out of wheat at level 2 (by the central road)
 			Build("BuildBasic", "BuildHouse", 49, 56);
 			Build("BuildServices", "BuildWell", 49, 57);

@@ -47,18 +47,20 @@ namespace Tests {
 		public void J27_MetMissionsWinTheLevelAndOpenTheNext() {
 			Level("Level1");
 			Do("click HelpSkip");
-			Town();
-			Do("click Save");
+			// the Good mission: 60 wheat (40 in stock), from a farm by way of a warehouse
+			Build("BuildBasic", "BuildWarehouse", 49, 48);
+			Build("BuildBasic", "BuildFarm", 53, 53);
+			Do("click Save", "wait 10");
 			Assert.True(File.Exists(Path.Combine(SavePath, "0_lv1_FastSave.dat")));
-			Host.Wait(16f);
-			Assert.DoesNotContain("MissionHouses", Host.Show());
 			Assert.True(Blocked("MissionSend"));
-			ControllerTrading.IncreaseGoods(Goods.Gold, 10000 - Gold);
-			// enough gold: the Send button opens and the game offers to send at once
-			Host.Wait(0.1f);
+			// enough wheat: the Send button opens and the game offers to send at once
+			Do("wait 9");
 			Assert.False(Blocked("MissionSend"));
 			Do("click MissionYes", "wait 1");
-			Assert.Equal(0, Gold);
+			Assert.Equal(0, Stock(Goods.Wheat));
+			// the House mission: three houses of level 2, fed by the farm
+			Town();
+			Do("wait 30");
 			Assert.Contains("panels: PanelFinal", Host.Show());
 			Do("click FinalNext", "wait 4");
 			Assert.Equal("EndLevel", Application.loadedLevelName);

@@ -32,7 +32,7 @@ namespace Tests {
 			Build("BuildBasic", "BuildHouse", 49, 52);
 			Build("BuildServices", "BuildWell", 49, 48);
 			Build("BuildServices", "BuildPrefect", 47, 47);
-			Host.Wait(12f);
+			Host.Wait(15f);
 			string first = Host.Show();
 			Assert.Contains("music: LevelMusic", first);
 			// the camera rests: a nearby building's own sound plays (SoundListener)

@@ -110,7 +110,7 @@ namespace Example {
 			for (int i = 0; i < 16; i++) {
 				BalanceBuildHouse h = bc.buildHouse[i] = Kit.Add<BalanceBuildHouse>("HouseLevel" + i, bc.transform, Vector3.zero);
 				h.structures = new List<Structures>();
-				if (i >= 1) {
+				if (i >= 2) { // level 1 asks for the road only: a house sends residents to find services from level 1
 					h.structures.Add(Structures.Well);
 				}
 				if (i >= 3) {
@@ -164,18 +164,20 @@ namespace Example {
 			}
 			bg.cesarCredit = 1000;
 			bg.homeMaxLevel = level == 0 ? 0 : Math.Min(15, 3 + level / 2);
-			bg.prefectON = true;
-			// a House mission (3 houses of level 2) and a Gold mission; the sandbox has only a Gold mission
+			// no fires in the tutorial (level 1), which offers no prefect
+			bg.prefectON = level != 1;
+			// a House mission (3 houses of level 2) and a Good mission of 60 wheat from the farm in level 1, of 60 logs
+			// from a lumberjack elsewhere (houses eat wheat); the sandbox has only a Gold mission
 			if (level == 0) {
 				bg.missions = new PanelScreenMission.Mission[] { PanelScreenMission.Mission.Gold };
 				bg.missionlevelHouse = new int[] { 0 };
 				bg.missionAmound = new int[] { 100000 };
 				bg.missionGoods = new Goods[] { Goods.Wheat };
 			} else {
-				bg.missions = new PanelScreenMission.Mission[] { PanelScreenMission.Mission.House, PanelScreenMission.Mission.Gold };
+				bg.missions = new PanelScreenMission.Mission[] { PanelScreenMission.Mission.House, PanelScreenMission.Mission.Good };
 				bg.missionlevelHouse = new int[] { 2, 0 };
-				bg.missionAmound = new int[] { 3, 10000 };
-				bg.missionGoods = new Goods[] { Goods.Wheat, Goods.Wheat };
+				bg.missionAmound = new int[] { 3, 60 };
+				bg.missionGoods = new Goods[] { Goods.Wheat, level == 1 ? Goods.Wheat : Goods.log };
 			}
 		}
 
