@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 namespace Example {
@@ -107,26 +108,42 @@ namespace Example {
 				villa.roseFx[i] = Kit.Add<ParticleSystem>("Rose" + i, cam.transform, at);
 			}
 			villa.exit = Kit.Button("VillaExit", cam.transform, Kit.At(5f, -4.3f), 0);
+			villa.exit.myTag = "Menu"; // it leaves also while a tutorial step waits for one button
 			villa.points = Kit.Number("VillaPoints", cam.transform, Kit.At(4f, 4f), 1);
 			villa.panelPoints = Kit.Visual("PointsPanel", cam.transform, Kit.At(4.5f, 4f), true);
-			Help(cam);
+			// the villa's tutorial (SceneVilla skips it once two parts are built): its points, then an upgrade
+			Help(cam, ("HelpVillaPoints", s => {
+				s.showButtonNext = true;
+				s.arrowIn = villa.points.transform;
+			}), ("HelpVillaUpgrade", s => {
+				s.clickInButton = villa.buttons[0];
+				s.arrowIn = villa.buttons[0].transform;
+			}));
 		}
 
-		// The tutorial's controller with its pieces (text, Next, Skip, arrow); without HelpElements in the scene
-		// it removes itself at its Start, but SceneVilla's HelpController.Skip needs it there.
-		internal static HelpController Help(Camera cam) {
+		// The tutorial's controller with its pieces (text, Next, Skip, arrow) and its steps (HelpElements): each
+		// shows its text and sets what it waits for.
+		internal static void Help(Camera cam, params (string text, Action<HelpElement> set)[] steps) {
 			HelpController help = Kit.Add<HelpController>("Help", cam.transform, new Vector3(0f, 0f, Kit.PANEL_Z));
 			help.text = Kit.Visual("HelpText", help.transform, new Vector3(0f, 3f, 0f), false).GetComponent<MeshFilter>();
 			help.textBlock = help.text.transform;
 			help.waitingFx = Kit.Visual("HelpWaiting", help.transform, new Vector3(4f, 3f, 0f), false);
-			help.guiElements = new Renderer[] { Kit.Visual("HelpPanel", help.transform, new Vector3(0f, 3f, 0.1f), false) };
+			help.guiElements = new Renderer[] { Kit.Visual("HelpPanel", help.transform, new Vector3(0f, 3f, 0.1f), false), help.text.renderer };
 			help.butNext = Kit.Button("HelpNext", help.transform, new Vector3(3f, 2f, 0f), 0);
 			help.skipHelp = Kit.Button("HelpSkip", help.transform, new Vector3(4.5f, 2f, 0f), 1);
 			help.butNext.myTag = help.skipHelp.myTag = "Menu";
 			help.arrow = Kit.Add<HelpArrow>("HelpArrow", help.transform, Vector3.zero);
 			help.arrow.arrowTransform = Kit.Visual("HelpArrowPicture", help.arrow.transform, Vector3.zero, false).transform;
 			help.arrow.distentionZ = Kit.PANEL_Z;
-			return help;
+			HelpElements list = Kit.Add<HelpElements>("HelpElements", null, Vector3.zero);
+			list.elements = Array.ConvertAll(steps, s => {
+				HelpElement step = Kit.Add<HelpElement>(s.text, list.transform, Vector3.zero);
+				step.showGUI = true;
+				step.textGUI = Kit.Mesh(s.text);
+				step.textMat = new Material();
+				s.set(step);
+				return step;
+			});
 		}
 
 		static void EndLevel() {

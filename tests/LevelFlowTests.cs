@@ -83,6 +83,10 @@ namespace Tests {
 			Assert.Null(At(49, 54));
 			Assert.Equal(3000, Gold);
 			Assert.False(File.Exists(SaveFile));
+			// in the tutorial's step that waits for one button, the menu, its questions and options still answer
+			Level("Level1");
+			Do("map 45 45", "click Menu", "click PauseQuit", "click QuitNo", "click PauseOptions", "click OptionsClose", "click PauseContinue");
+			Assert.False(TimePause.Pause);
 		}
 
 		[Fact]

@@ -58,6 +58,15 @@ namespace Tests {
 			Assert.False(HelpController.Activate());
 			Assert.True(StructuresDestroyer.Activate);
 			Assert.Null(Host.Find("HelpText"));
+			// the villa's: its points, then Upgrade0 alone; gone after it, and skipped once two parts are built
+			Profile.VilaPoints = 2;
+			Load("Villa");
+			Assert.True(Shown("HelpText(HelpVillaPoints)"));
+			Do("click HelpNext", "click Upgrade1", "click Upgrade0");
+			Assert.Equal(new[] { 1, 0, 0, 0, 0, 0, 1 }, Profile.GetVilaUpdate());
+			Assert.Null(Host.Find("HelpText"));
+			Load("Villa");
+			Assert.Null(Host.Find("HelpText"));
 		}
 
 		[Fact]

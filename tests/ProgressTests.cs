@@ -13,7 +13,7 @@ namespace Tests {
 			Assert.Contains("shown: Story1, Man\n", Host.Show());
 			Host.Click("HistoryNext");
 			Host.Wait(3f);
-			Assert.Contains("shown: Story2, Man, Woman\n", Host.Show());
+			Assert.Contains("shown: Story2, Man, Woman\nmusic: MenuMusic\nsounds: click\n", Host.Show());
 			Host.Click("HistoryNext");
 			Host.Wait(3f);
 			Assert.Contains("shown: Story3, Man\n", Host.Show());

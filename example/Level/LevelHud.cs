@@ -136,27 +136,13 @@ namespace Example {
 
 		// level 1's tutorial: a welcome text (any click goes on), open the basic buildings, build one, lay a road
 		static void Tutorial(Camera cam, MGUIButton basic, MGUIButton road) {
-			HelpController help = Scenes.Help(cam);
-			help.guiElements = new Renderer[] { help.guiElements[0], help.text.renderer };
-			HelpElements steps = Kit.Add<HelpElements>("HelpElements", null, Vector3.zero);
-			steps.elements = new HelpElement[] {
-				Step(steps, "HelpWelcome", s => s.showButtonNext = true),
-				Step(steps, "HelpOpenBuildings", s => s.clickInButton = basic),
-				Step(steps, "HelpChooseHouse", s => s.tipEvent = HelpElement.TipEvent.buidSelectBuilding),
-				Step(steps, "HelpBuildRoad", s => {
+			Scenes.Help(cam, ("HelpWelcome", s => s.showButtonNext = true),
+				("HelpOpenBuildings", s => s.clickInButton = basic),
+				("HelpChooseHouse", s => s.tipEvent = HelpElement.TipEvent.buidSelectBuilding),
+				("HelpBuildRoad", s => {
 					s.tipEvent = HelpElement.TipEvent.startBuidRoad;
 					s.clickInButton = road;
-				})
-			};
-		}
-
-		static HelpElement Step(HelpElements steps, string text, Action<HelpElement> set) {
-			HelpElement step = Kit.Add<HelpElement>(text, steps.transform, Vector3.zero);
-			step.showGUI = true;
-			step.textGUI = Kit.Mesh(text);
-			step.textMat = new Material();
-			set(step);
-			return step;
+				}));
 		}
 	}
 }

@@ -60,6 +60,13 @@ namespace Example {
 			pl.prefPanelQuestionExitToMenu = Panel<PanelQuestionExitToMenu>("PanelToMenu", Question("ToMenu"), null);
 			pl.prefPanelQuestionResetGame = Panel<PanelQuestionResetGame>("PanelReset", Question("Reset"), null);
 			pl.prefPanelQuestionExitGame = Panel<PanelQuestionExitGame>("PanelQuit", Question("Quit"), null);
+			// the pause menu, its questions and its options answer in a tutorial step that waits for one button, as Menu does
+			GameObject options = pl.prefPanelMenu.GetComponent<PanelMenu>().prefPanelOptions;
+			foreach (GameObject go in new[] { pl.prefPanelMenu, options, pl.prefPanelQuestionExitToMenu, pl.prefPanelQuestionResetGame, pl.prefPanelQuestionExitGame }) {
+				foreach (MGUIButton b in go.GetComponentsInChildren<MGUIButton>()) {
+					b.myTag = "Menu";
+				}
+			}
 			pl.prefPanelQuestionMission = Panel<PanelQuestionMission>("PanelMission", Question("Mission"), null);
 			pl.prefPanelQuestionLoad = Panel<PanelQuestionLoad>("PanelLoad", Question("Load"), null);
 			pl.prefPanelFinal = Panel<PanelFinal>("PanelFinal", new[] { "FinalNext" }, (go, p) => {

@@ -93,8 +93,8 @@ namespace UnityEngine {
 			Input.BeginFrame();
 			AudioSource.Advance(FrameTime);
 			StartPhase();
+			MousePhase(); // Unity sends the OnMouse* messages before Update
 			UpdatePhase();
-			MousePhase();
 			GuiPhase();
 			DestroyPhase();
 			if (Application.s_PendingLevel != null) {
