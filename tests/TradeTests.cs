@@ -51,8 +51,9 @@ namespace Tests {
 			Do("click Save", "wait 1.5", "click Load", "click LoadYes", "wait 3");
 			Assert.NotNull(At(48, 47));
 			Assert.Equal(60, ControllerTrading.WarehouseAmountGoods);
-			Assert.Contains("number Gold: 0\n", Host.Show());
-			Assert.Contains("number Amount(Stone): 0\n", Host.Show());
+			string hud = Host.Show();
+			Assert.Contains("number Gold: 0\n", hud);
+			Assert.Contains("number Amount(Stone): 0\n", hud);
 			Assert.True(Shown("Capacity0") && !Shown("Capacity1"));
 		}
 
