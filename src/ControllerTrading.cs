@@ -293,7 +293,7 @@ public class ControllerTrading : MonoBehaviour
 	/// <param name="gold">giá trị được thiết lập </param>
 	public static void SetGold(int gold)
 	{
-		IncreaseGoods(Goods.Gold, gold);
+		_this.amountGoods[(int)Goods.Gold] = gold;
 		PanelScreenGold.Gold(gold);
 	}
 }

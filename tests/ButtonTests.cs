@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Tests {
-	// Issue 4: the GUI rules the panels rest on (MGUIButton's locks).
+	// Issue 4: the GUI rules the panels rest on (MGUIButton's locks, the number lines).
 	public class ButtonTests : GameTest {
 		[Fact]
 		public void Buttons_BlockedOrOutsideTheTutorialDoNothingOthersRunTheirPanel() {
@@ -23,6 +23,17 @@ namespace Tests {
 			Host.Click("FullScreen");
 			Assert.True(full.ChickPoint);
 			Assert.Contains("FullScreenOff", Host.Show());
+		}
+
+		[Fact]
+		public void NumberLines_TakeAColourBeforeAnyNumberAndCentreTheirDigitsOnThemselves() {
+			Load("Menu");
+			MGUINumberCollectionLine line = Kit.Number("Centred", null, new Vector3(-3f, -0.5f, 0f), 2);
+			line.textCenter = true;
+			line.SetMeshNumbersFrame(1);
+			line.SetNumber(12);
+			Assert.Equal(-0.175f, line.transform.GetChild(1).localPosition.x, 3);
+			Assert.Equal(0.175f, line.transform.GetChild(2).localPosition.x, 3);
 		}
 	}
 }

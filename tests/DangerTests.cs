@@ -42,10 +42,10 @@ namespace Tests {
 			Build("BuildBasic", "BuildHouse", 49, 52);
 			Do("wait 61", "map 49 52");
 			Assert.True(Shown("notPrefect"));
-			// a prefect off the road sends nobody out, but it stands near enough for twelve clicks
+			// a prefect off the road sends nobody out, but it stands near enough for ten clicks
 			Do("click AttentionOk");
 			Build("BuildServices", "BuildPrefect", 44, 45);
-			for (int i = 0; i < 11; i++) {
+			for (int i = 0; i < 9; i++) {
 				Do("map 49 52");
 			}
 			BaseBuilding house = (BaseBuilding)At(49, 52);

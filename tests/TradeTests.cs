@@ -125,7 +125,9 @@ namespace Tests {
 			Do("map 49 52", "click TradeSell", "click Tradelog", "click TradeStone", "click TradeStone", "click TradeStone", "click TradeStone");
 			Assert.Equal(5, Stock(Goods.log));
 			Assert.Equal(30, Stock(Goods.Stone));
-			Do("click TradeCancel", "click TradeClose");
+			Do("click TradeCancel");
+			Assert.DoesNotContain("CaravanSlot", Host.Show());
+			Do("click TradeClose");
 			Assert.Equal(60, Stock(Goods.Stone));
 			ControllerTrading.DecreaseGoods(Goods.Gold, 2690);
 			Do("map 49 52", "click TradeBuy", "click TradeWheat", "click TradeOk");

@@ -71,7 +71,7 @@ public class ClickPrefect : MonoBehaviour {
                 _this.buildingPosition = b.GetTransform.position;
             }
             _this.Show = true;
-            if (_this.countClick++ > 10) {
+            if (++_this.countClick >= 10) {
                 _this.Show = false;
                 _this.countClick = 0;
                 //убрать с карты здание

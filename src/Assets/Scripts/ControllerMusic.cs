@@ -187,8 +187,8 @@ public class ControllerMusic : MonoBehaviour {
 	
 	public static void OnlyNatureOff() {
 		if( _this.levelScene ) {
-			_this.ActivateStadia( StadiaGameplay.Gameplay );
 			_this.clipsToPause = 0;
+			_this.ActivateStadia( StadiaGameplay.Gameplay );
 		}
 	}
 	

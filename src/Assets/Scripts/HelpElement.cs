@@ -108,6 +108,9 @@ public class HelpElement : MonoBehaviour {
 	}
 
 	public void EndHelpElement() {
+		if ( !activate ) {
+			return;
+		}
 		Deactivate();
 		helpController.NextElement();
 		Destroy(this.gameObject);

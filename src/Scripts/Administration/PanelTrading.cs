@@ -176,6 +176,9 @@ public class PanelTrading : MGUIPanel {
 		for(int i = 0;i < blockForShip.Length;i++) {
 			blockForShip[i].renderer.enabled = false;
 		}		
+		for(int i = 0;i < blockForCaravan.Length;i++) {
+			blockForCaravan[i].renderer.enabled = false;
+		}
 		if(modeCaravan) {
 			for(int i = 0;i < blockForCaravan.Length;i++) {
 				if(i < ticBlock) {

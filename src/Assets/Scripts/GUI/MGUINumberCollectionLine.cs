@@ -55,7 +55,7 @@ public class MGUINumberCollectionLine : MonoBehaviour {
 	Transform[] listNumbersTransform;
 	
 	bool activate;
-	string num;
+	string num = string.Empty;
 	Vector3 startPositon;
 	
 	void Awake(){
@@ -94,7 +94,7 @@ public class MGUINumberCollectionLine : MonoBehaviour {
 		if (textCenter){
 			float cs = space*length/2 - space/2;
 			for(int i=0; i<listNumbersTransform.Length; i++){
-				listNumbersTransform[i].localPosition = startPositon + new Vector3(startPositon.x-cs+space*i,0,0);
+				listNumbersTransform[i].localPosition = new Vector3(-cs+space*i,0,0);
 			}
 		}
 		

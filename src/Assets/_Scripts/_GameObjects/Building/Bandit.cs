@@ -47,6 +47,7 @@ public class Bandit : MoveUnit {
                                 audio.Play();
                                 stoping = true;
                                 CreateSoldier(baseBuild);
+                                break;
                             }
                         }
                     }
