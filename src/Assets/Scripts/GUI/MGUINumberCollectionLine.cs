@@ -56,7 +56,6 @@ public class MGUINumberCollectionLine : MonoBehaviour {
 	
 	bool activate;
 	string num = string.Empty;
-	Vector3 startPositon;
 	
 	void Awake(){
 		useGUILayout = false;
@@ -164,8 +163,6 @@ public class MGUINumberCollectionLine : MonoBehaviour {
 				sp *= -1;
 			}
 
-			startPositon = transform.localPosition;
-			
 			listNumbersTransform = new Transform[length];
 			
 			for(int i=0; i<length; i++){
