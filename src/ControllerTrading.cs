@@ -288,9 +288,9 @@ public class ControllerTrading : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// số lượng vàng
+	/// количество золота
 	/// </summary>
-	/// <param name="gold">giá trị được thiết lập </param>
+	/// <param name="gold">устанавливаемое значение</param>
 	public static void SetGold(int gold)
 	{
 		_this.amountGoods[(int)Goods.Gold] = gold;

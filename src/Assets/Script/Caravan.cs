@@ -99,7 +99,7 @@ public class Caravan : MonoBehaviour
 	}
 	
 	// торговцы отработаные в городе придут домой и прогонят этот метод
-	// или когда торгова€ точка снесена, методом RemoveBuildTrading
+	// или когда торговая точка снесена, методом RemoveBuildTrading
 	private void Finishedt (CaravanUnit c, bool outSity) 
 	{
 		tipOutSity = outSity;
@@ -131,7 +131,7 @@ public class Caravan : MonoBehaviour
 				
 				Destroy(gameObject);
 			}
-		} else { // если не можем выгрузить товар торговец остановитс€
+		} else { // если не можем выгрузить товар торговец остановится
 			c.Stop = true;
 			c.meshScrolling.SetSpeed = 0;
 			unitFullWarehouse = c;	
@@ -144,7 +144,7 @@ public class Caravan : MonoBehaviour
 	}
 	
 	// если мы в Star Advent и наш враг завтрашний день дошел до нас, тогда пропускаем всех торговцев
-	// и делаем вид, что ничего не было, иначе можно увидеть ошибки, так как мы выходим на одну сцену и удал€ем
+	// и делаем вид, что ничего не было, иначе можно увидеть ошибки, так как мы выходим на одну сцену и удаляем
 	// торговцев наших, на вражеской сцене. 
 	
 	public static void AllComlited () 

@@ -11,7 +11,7 @@ public class MGUIButtonScroll : MonoBehaviour {
 	
 	Transform _transform;
 	
-	//запүскается когда нажали мышь на кнопку перемотки скрола
+	//запускается когда нажали мышь на кнопку перемотки скрола
 	public event EventHandler eventMove;
 	
 	void Awake(){

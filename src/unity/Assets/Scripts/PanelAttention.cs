@@ -12,7 +12,7 @@ public class PanelAttention : MGUIPanel {
 		MaximumBuilding, // Лимит построек
 		noPopulationForEndLevel, // Не хватает населения для окончания уровня
 		CentralRoad, // Необходимо строительств центральной дороги
-		PlaceForStone, // Нужно место для камнeрезки
+		PlaceForStone, // Нужно место для камнерезки
 		PlaceForForest, // Нужно место для лесорубки
 		PlaceForFarm, // Нужно место для фермы
 		PlaceForRiver, // Нужно место для рыболовов

@@ -1,5 +1,5 @@
 /// <summary>
-/// tовары
+/// товары
 /// </summary>
 public enum Goods
 {//how much products goods
