@@ -38,11 +38,11 @@ public class FxIcoFire : MonoBehaviour
 		if (scrPoint.x < 10) scrPoint = new Vector3(10, scrPoint.y, scrPoint.z);
 		if (scrPoint.y < 25) scrPoint = new Vector3(scrPoint.x, 25, scrPoint.z);
 		
-		float mma = Screen.width - 10;
-		if (scrPoint.x > mma) scrPoint = new Vector3(mma, scrPoint.y, scrPoint.z);
+		float max = Screen.width - 10;
+		if (scrPoint.x > max) scrPoint = new Vector3(max, scrPoint.y, scrPoint.z);
 		
-		mma = Screen.height - 10;
-		if (scrPoint.y > mma) scrPoint = new Vector3(scrPoint.x, mma, scrPoint.z);
+		max = Screen.height - 10;
+		if (scrPoint.y > max) scrPoint = new Vector3(scrPoint.x, max, scrPoint.z);
 		
 		_transform.position = _camera.ScreenToWorldPoint(scrPoint);
 	}

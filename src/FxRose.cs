@@ -17,9 +17,9 @@ public class FxRose : MonoBehaviour
 	
 	void Update ()
 	{
-		float underX = speed * TimePause.deltaTime;
-		_transform.localPosition -= new Vector3(0, underX, 0);
-		if ((life -= underX) <= 0)
+		float fall = speed * TimePause.deltaTime;
+		_transform.localPosition -= new Vector3(0, fall, 0);
+		if ((life -= fall) <= 0)
 		{
 			Destroy(gameObject);
 		}

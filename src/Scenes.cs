@@ -18,12 +18,12 @@ public class Scenes
 		if (!Statistic.Instance.nextScenePlaying)
 		{
 			Statistic.Instance.nextScenePlaying = true;
-			int nameLevel = Scenes.GetNomberLevel();
-			if (!Profile.VillaGetPointInLevele()[nameLevel - 1])
+			int levelNumber = Scenes.GetNomberLevel();
+			if (!Profile.VillaGetPointInLevele()[levelNumber - 1])
 			{
-				Profile.SetVillaPointInLevele(nameLevel - 1, true);
+				Profile.SetVillaPointInLevele(levelNumber - 1, true);
 				int countPoins = 0;
-				if (nameLevel <= 14)
+				if (levelNumber <= 14)
 				{
 					countPoins = 2;
 				}else
@@ -32,15 +32,15 @@ public class Scenes
 				}
 				Profile.VilaPoints += countPoins;
 			}
-			if (nameLevel != 30)
+			if (levelNumber != 30)
 			{
-				if (!Profile.GetLevelOpen()[nameLevel])
+				if (!Profile.GetLevelOpen()[levelNumber])
 				{
 					SceneSelectLevel.playFx = true;
 				}
-				Profile.SetLevelOpen(nameLevel, true);
+				Profile.SetLevelOpen(levelNumber, true);
 			}
-			if (nameLevel == 30) // конец игры
+			if (levelNumber == 30) // конец игры
 			{
 				ScreenFade.SwitchScene(NameFinal, false, 0.5f);
 				if (!Profile.EndGame)

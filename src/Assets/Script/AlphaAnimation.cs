@@ -34,13 +34,13 @@ using UnityEngine;
           playAlpha=false;
         }
 
-        if(show&&alpha>=ALPHA_SPEED)
+        if(show&&alpha>=0.5F)
         {
-          alpha=ALPHA_SPEED;
+          alpha=0.5F;
           playAlpha=false;
         }
             
-        _renMat.SetColor(NAME_COLOR,new Color(ALPHA_SPEED,ALPHA_SPEED,ALPHA_SPEED,alpha));
+        _renMat.SetColor(NAME_COLOR,new Color(0.5F,0.5F,0.5F,alpha));
       }
     }
 
@@ -53,7 +53,7 @@ using UnityEngine;
         show=value;
         playAlpha=true;
         if(value)alpha=0;
-        else alpha=ALPHA_SPEED;
+        else alpha=0.5F;
       }
     }
   }

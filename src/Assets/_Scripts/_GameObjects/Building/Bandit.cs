@@ -110,14 +110,14 @@ public class Bandit : MoveUnit {
             soldierCreated = true;
             PanelScreenArmy.CountArmy--;
             VectorMap myPosition = GetTicVectorMap;
-            int countSMRb = 0;
+            int countStartPosition = 0;
             foreach (VectorMap mv in VectorMap.GetMoves) {
                 VectorMap test = GetTicVectorMap + mv;
                 if (Map.GetBuildingClass(test) == BuildingClass.Roads)
-                    listStartPosition[countSMRb++] = test;
+                    listStartPosition[countStartPosition++] = test;
             }
-            if (countSMRb > 0)
-                myPosition = listStartPosition[Random.Range(0, countSMRb)];
+            if (countStartPosition > 0)
+                myPosition = listStartPosition[Random.Range(0, countStartPosition)];
 
             GameObject go = (GameObject)Instantiate(prefSoldier);
             go.transform.position = myPosition.GetVector3;
