@@ -13,8 +13,8 @@ using UnityEngine;
 
     private EarthTipFor ticTip;
     private int size;
-    private GameObject[,] goEarth=new GameObject[1000,1000];
-    private GameObject[,] goRoad=new GameObject[1000,1000];
+    private GameObject[,] goEarth=new GameObject[Map.SIZE,Map.SIZE];
+    private GameObject[,] goRoad=new GameObject[Map.SIZE,Map.SIZE];
     private bool onGui = false;
     private bool buildRoad = false;
 

@@ -99,7 +99,7 @@ public class MGUINumberCollectionLine : MonoBehaviour {
 		
 		for(int i=0; i<length; i++){
 			if (i<this.length){
-				int index = s[i] - 48;
+				int index = s[i] - '0';
 				
 				int next = i;
 				

@@ -59,7 +59,7 @@ public class PopulationBuilding : MoveUnit {
     private void ScanRoad() {
         foreach (VectorMap mv in VectorMap.GetMoves) {
             VectorMap findBuildingPosition = GetTicVectorMap + mv;
-            if (findBuildingPosition.X >= 0 && findBuildingPosition.X < 1000 && findBuildingPosition.Z >= 0 && findBuildingPosition.Z < 1000) {
+            if (findBuildingPosition.X >= 0 && findBuildingPosition.X < Map.SIZE && findBuildingPosition.Z >= 0 && findBuildingPosition.Z < Map.SIZE) {
                 if (Map.GetStructureTip(findBuildingPosition) != Structures.nothing) {
                     if (Map.GetBuildingClass(findBuildingPosition) != BuildingClass.Roads)
                         PathRecord(GetTicVectorMap, goingTo);

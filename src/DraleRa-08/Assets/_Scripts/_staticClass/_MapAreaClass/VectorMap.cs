@@ -84,6 +84,6 @@ public struct VectorMap {
     }
 
     public override int GetHashCode() {
-        return x * 1000 + z;
+        return x * Map.SIZE + z;
     }
 }
