@@ -507,7 +507,7 @@ public class BuildingHouse : BaseBuilding
             file.WriteLine((int)key);
             pathsToStructures[key].SaveDataLevel(file);
         }        
-        file.WriteLine((int)(-99999)); //конец списка
+        file.WriteLine(-99999); //конец списка
         file.WriteLine(timeLine);        
     }
 

@@ -38,7 +38,7 @@ namespace UnityEngine {
 				CollectBehaviours(copy, behaviours);
 				foreach (MonoBehaviour b in behaviours) Engine.Awake(b);
 			}
-			return original is GameObject ? copy : (Object)map[original];
+			return original is GameObject ? copy : map[original];
 		}
 
 		static GameObject CopyTree(GameObject source, GameObject parent, Dictionary<Object, Object> map, List<Component> sources) {

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (headless, no drawing): vectors, quaternions, Mathf, Color, Rect, Ray, Random, Resolution.
 using System;
-using System.Globalization;
 
 namespace UnityEngine {
 

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (headless, no drawing): Transform, local and world values composed through the parent chain.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {

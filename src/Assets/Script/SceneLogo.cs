@@ -1,8 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 
   public class SceneLogo : MonoBehaviour
@@ -34,7 +32,7 @@ using Object = UnityEngine.Object;
         {
           string name="logo"+i+".jpg";
           if(File.Exists(path+name))
-            listLogo.Add((Texture)(new WWW("file://"+path+name).texture));
+            listLogo.Add(new WWW("file://"+path+name).texture);
         }
       }
       SetLogo();

@@ -112,8 +112,7 @@ public class PanelOptions : MGUIPanel {
 	private void ClickOk(MGUIButton b) {
 		int _width = listResolutions[resolutionID].width;
 		int _height = listResolutions[resolutionID].height;
-		bool _fullScreen = fullScreen;
-		if ( _width != Display.Width || _height != Display.Height || _fullScreen != Screen.fullScreen ) {
+		if ( _width != Display.Width || _height != Display.Height || fullScreen != Screen.fullScreen ) {
 			Display.SetResolution(_width, _height, fullScreen);
 		}
 		Profile.Settings.ResolutionWidth = listResolutions[resolutionID].width;

@@ -55,7 +55,7 @@ public class PanelScreenArmy : MonoBehaviour {
 					countArmy = countPlaceInBarack;
 					number.SetNumber(countArmy);
 				}
-				line.Size = (float)timeLine / timeTo;
+				line.Size = timeLine / timeTo;
 			}
 		}
 	}

@@ -33,8 +33,7 @@ public class PanelScreenGoodsElement : MonoBehaviour {
 	}
 
 	void Click(MGUIButton b) {
-		bool _b = ControllerTrading.IsStopCreateGoods( goods );
-		if ( ! _b ) {
+		if ( ! ControllerTrading.IsStopCreateGoods( goods ) ) {
 			PanelQuestionStopGoods.LoadPanel( goods, this );
 		} else {
 			ControllerTrading.ResumeCreateGoods( goods );

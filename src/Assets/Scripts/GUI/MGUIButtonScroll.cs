@@ -36,8 +36,7 @@ public class MGUIButtonScroll : MonoBehaviour {
 	//получаем уровень позиции перемотки
 	public float GetScrollLevel{ 
 		get{
-			float fp = (startPos - _transform.localPosition.x)/SizeScroll;
-			return fp;
+			return (startPos - _transform.localPosition.x)/SizeScroll;
 		}
 	}
 	

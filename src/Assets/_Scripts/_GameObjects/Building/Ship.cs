@@ -39,7 +39,7 @@ public class Ship : MonoBehaviour {
             IDpointer = seaPath.SearchClosestPointID(_transform.position);
         }
         ticFrame = toFrame = GetToFrame(IDpointer);
-        meshScrolling.SetCurrentKey = ticFrame = GetToFrame(IDpointer);
+        meshScrolling.SetCurrentKey = ticFrame;
         ScanMoveVector();
     }
 
@@ -81,8 +81,7 @@ public class Ship : MonoBehaviour {
                     VectorMap findHarbor = oldPosition;
                     for (int i = 0; i < 3; i++) {
                         if (Map.GetStructureTip(findHarbor) == Structures.Harbor) {
-                            VectorMap baseVME = buildingTrading.GetVectorMap;
-                            if (baseVME.IsCopy(Map.GetBaseStructure(findHarbor).GetVectorMap)) {
+                            if (buildingTrading.GetVectorMap.IsCopy(Map.GetBaseStructure(findHarbor).GetVectorMap)) {
                                 stop = razgruzka = true;
                                 razgruzkaTime = 3;
                                 break;
