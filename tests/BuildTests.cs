@@ -3,10 +3,10 @@ using UnityEngine;
 using Xunit;
 
 namespace Tests {
-	// Building, roads, demolition, grand buildings, gardens (issues 5 and 9): through the HUD, the panels and the map.
+	// Building, roads, demolition, grand buildings, gardens: through the HUD, the panels and the map.
 	public class BuildTests : LevelTest {
 		[Fact]
-		public void J15_BuildAStructureFromItsPanel() {
+		public void BuildAStructureFromItsPanel() {
 			Level("Level2");
 			Do("click BuildBasic");
 			// no bandits in level 2: the barracks are blocked and moved to the last place
@@ -48,7 +48,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J16_LayAndUpgradeRoads() {
+		public void LayAndUpgradeRoads() {
 			Level("Level2");
 			Do("click Road", "map 47 55", "map 46 55", "map 45 55", "click BuildCancel");
 			Assert.All(new[] { 45, 46, 47 }, x => Assert.Equal(Structures.Road1, At(x, 55).tipStructure));
@@ -60,7 +60,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J17_DemolishAsksFirstAndRefunds() {
+		public void DemolishAsksFirstAndRefunds() {
 			Level("Level2");
 			Build("BuildBasic", "BuildHouse", 49, 52);
 			Build("BuildBasic", "BuildWarehouse", 49, 48);
@@ -76,7 +76,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J25_GrandBuildingRisesInStagesWithGoldAndStone() {
+		public void GrandBuildingRisesInStagesWithGoldAndStone() {
 			Level("Level2");
 			Build("BuildSpecial", "BuildArch", 45, 45);
 			BuildingGrand arch = (BuildingGrand)At(42, 42);
@@ -95,7 +95,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J26_GardensAndStatuesGivePointsToNearbyHouses() {
+		public void GardensAndStatuesGivePointsToNearbyHouses() {
 			Level("Level2");
 			Build("BuildBasic", "BuildHouse", 45, 52);
 			Build("BuildBasic", "BuildHouse", 45, 40);

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Tests {
-	// Issue 4: the GUI rules the panels rest on (MGUIButton's locks, the number lines).
+	// The GUI rules the panels rest on (MGUIButton's locks, the number lines).
 	public class ButtonTests : GameTest {
 		[Fact]
 		public void Buttons_BlockedOrOutsideTheTutorialDoNothingOthersRunTheirPanel() {

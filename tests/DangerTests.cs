@@ -3,11 +3,11 @@ using UnityEngine;
 using Xunit;
 
 namespace Tests {
-	// Fires and prefects, bandits and the army (issue 12): the level's own timers (a house catches fire 60 s after
+	// Fires and prefects, bandits and the army: the level's own timers (a house catches fire 60 s after
 	// its last inspection and burns 15 + 15 s; bandits come 60-120 s into a level from level 5 on).
 	public class DangerTests : LevelTest {
 		[Fact]
-		public void J23_AHouseWithoutPrefectBurnsDownToACinder() {
+		public void AHouseWithoutPrefectBurnsDownToACinder() {
 			Level("Level2");
 			Build("BuildBasic", "BuildHouse", 49, 52);
 			Do("wait 61");
@@ -56,7 +56,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J24_BarracksTurnWeaponsIntoSoldiersUpToTheirPlaces() {
+		public void BarracksTurnWeaponsIntoSoldiersUpToTheirPlaces() {
 			Level("Level5");
 			ControllerTrading.IncreaseGoods(Goods.weapon, 6);
 			Build("BuildBasic", "BuildBarracks", 45, 45);
@@ -77,7 +77,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J24_ABanditSetsAFireAndASoldierRemovesIt() {
+		public void ABanditSetsAFireAndASoldierRemovesIt() {
 			Level("Level5");
 			BalanceCollections._this.timeToFireBuilding = 1000f;
 			Build("BuildBasic", "BuildHouse", 49, 52);

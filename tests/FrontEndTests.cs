@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Tests {
-	// Issue 7: logo, loading, main menu, player profiles, options, exit (JOBS.md J1-J6), from the menu's buttons.
+	// Logo, loading, main menu, player profiles, options, exit, from the menu's buttons.
 	public class FrontEndTests : GameTest {
 		// player panel: choose the slot, type, OK
 		static void Enter(int slot, string typed) {

@@ -2,11 +2,11 @@ using Example;
 using Xunit;
 
 namespace Tests {
-	// Houses and their residents, the house panel, taxes, hover descriptions (issue 10). House levels: 1 needs
+	// Houses and their residents, the house panel, taxes, hover descriptions. House levels: 1 needs
 	// nothing (its residents go out by road), 2 a well they reach and 2 wheat every 3 s (see LevelScene.Balance).
 	public class HouseTests : LevelTest {
 		[Fact]
-		public void J18_HouseRisesWithItsNeedsAndFallsWithoutThem() {
+		public void HouseRisesWithItsNeedsAndFallsWithoutThem() {
 			Level("Level2");
 			// a road from the central road to the house, the well beside it
 			Do("click Road", "map 49 54", "map 48 54", "click BuildCancel");
@@ -58,7 +58,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J19_TaxOfficeCollectsTheHousesTaxOncePerHousePeriod() {
+		public void TaxOfficeCollectsTheHousesTaxOncePerHousePeriod() {
 			Level("Level2");
 			// a road of three cells: the taxman walks to and fro past the house
 			Do("click Road", "map 45 47", "map 46 47", "map 47 47", "click BuildCancel");
@@ -81,7 +81,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J35_HoverShowsADescriptionAfterItsPause() {
+		public void HoverShowsADescriptionAfterItsPause() {
 			Level("Level2");
 			Build("BuildServices", "BuildWell", 46, 45);
 			Do("hover 46 45", "wait 0.9");

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Tests {
-	// Level start, missions, the in-game menu, save and load, the cheat code (issue 13, JOBS.md J14, J27-J29, J34).
+	// Level start, missions, the in-game menu, save and load, the cheat code.
 	public class LevelFlowTests : LevelTest {
 		string SaveFile { get { return Path.Combine(SavePath, "0_lv2_FastSave.dat"); } }
 
@@ -23,7 +23,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J14_TheLevelStartsWithItsStockAndIntroThenResumesItsSave() {
+		public void TheLevelStartsWithItsStockAndIntroThenResumesItsSave() {
 			Load("Level2");
 			Assert.Contains("panels: Hello\nnumber Gold: 3000\nnumber Amount(Wheat): 40\n", Host.Show());
 			Assert.True(Shown("Hello2"));
@@ -50,7 +50,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J27_MetMissionsWinTheLevelAndOpenTheNext() {
+		public void MetMissionsWinTheLevelAndOpenTheNext() {
 			Level("Level1");
 			Do("click HelpSkip");
 			// the Good mission: 60 wheat (40 in stock), from a farm by way of a warehouse
@@ -77,7 +77,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J28_EscapePausesContinueResumesResetStartsEmpty() {
+		public void EscapePausesContinueResumesResetStartsEmpty() {
 			Level("Level2");
 			Town();
 			Do("key Escape");
@@ -109,7 +109,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J29_SaveBlocksItsButtonsForASecondLoadAsksThenRestartsFromTheFile() {
+		public void SaveBlocksItsButtonsForASecondLoadAsksThenRestartsFromTheFile() {
 			Level("Level2");
 			Build("BuildBasic", "BuildHouse", 49, 52);
 			Do("click Save");
@@ -126,7 +126,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J34_ACheatcodePlayerGetsGoodsWithAAndWinsWithNOutsideTheSandbox() {
+		public void ACheatcodePlayerGetsGoodsWithAAndWinsWithNOutsideTheSandbox() {
 			Profile.CreatePlayer("cheatcode", 0);
 			Level("Sandbox");
 			Host.Key(KeyCode.N);

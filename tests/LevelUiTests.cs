@@ -4,10 +4,10 @@ using UnityEngine;
 using Xunit;
 
 namespace Tests {
-	// Issue 14 (JOBS.md J30-J33): zoom and camera jumps, music and sound, the tutorial, attention messages.
+	// Zoom and camera jumps, music and sound, the tutorial, attention messages.
 	public class LevelUiTests : LevelTest {
 		[Fact]
-		public void J30_ZoomStepsStopAtTheEnds() {
+		public void ZoomStepsStopAtTheEnds() {
 			Level("Level2");
 			Build("BuildServices", "BuildWell", 49, 48);
 			Transform info = Host.Find("WellInfo").transform;
@@ -23,7 +23,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J31_NatureOnlyReplacesTheLevelsMusicAndSoundsPlayAtTheSoundVolume() {
+		public void NatureOnlyReplacesTheLevelsMusicAndSoundsPlayAtTheSoundVolume() {
 			Level("Level2");
 			Build("BuildBasic", "BuildHouse", 49, 52);
 			Build("BuildServices", "BuildWell", 49, 48);
@@ -41,7 +41,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J32_TheTutorialLocksOtherButtonsAdvancesByItsStepsAndSkips() {
+		public void TheTutorialLocksOtherButtonsAdvancesByItsStepsAndSkips() {
 			Level("Level1");
 			Assert.True(Shown("HelpText(HelpWelcome)"));
 			Do("map 45 45");
@@ -78,7 +78,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J33_AFullWarehouseSaysSoOnceAMinute() {
+		public void AFullWarehouseSaysSoOnceAMinute() {
 			Level("Level2");
 			Build("BuildBasic", "BuildWarehouse", 49, 48);
 			Build("BuildBasic", "BuildFarm", 53, 51);

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Tests {
-	// Issue 15: the map editor paints earth, lays and removes central roads, and saves the earth (JOBS.md J13).
+	// The map editor paints earth, lays and removes central roads, and saves the earth.
 	public class MapEditorTests : GameTest {
 		[Fact]
 		public void MapEditor_PaintsEarthLaysRoadsAndSavesTheEarth() {

@@ -1,9 +1,8 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 namespace Tests {
-	// The level's grid (issue 3): the road spider, walkers' moves.
+	// The level's grid: the road spider, walkers' moves.
 	public class MapTests : LevelTest {
 		static BaseStructure Place(Structures tip, int x, int z) {
 			GameObject prefab = Find<ControllerSave>("Game").prefabs[(int)tip];

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Tests {
-	// Issue 8: story, level selection, villa, end of level, final, demo screens (JOBS.md J7-J12).
+	// Story, level selection, villa, end of level, final, demo screens.
 	public class ProgressTests : GameTest {
 		[Fact]
 		public void Story_NextOpensBetweenStagesAndTheLastGoesToLevelSelection() {

@@ -2,7 +2,7 @@ using Example;
 using Xunit;
 
 namespace Tests {
-	// Production, warehouses and trading (issue 11, JOBS.md J20-J22): farms and workshops, the stock, caravans and ships.
+	// Production, warehouses and trading: farms and workshops, the stock, caravans and ships.
 	public class TradeTests : LevelTest {
 		// a warehouse and a farm, both by the central road
 		static void Farm() {
@@ -11,7 +11,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J20_FarmWithRoadAndWarehouseAddsItsGoodAfterItsCycle() {
+		public void FarmWithRoadAndWarehouseAddsItsGoodAfterItsCycle() {
 			Level("Level2");
 			Farm();
 			Host.Wait(7f);
@@ -26,7 +26,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J21_WarehouseRaisesTheCapacityAndAGoodCanBeStopped() {
+		public void WarehouseRaisesTheCapacityAndAGoodCanBeStopped() {
 			Level("Level2");
 			Assert.True(Shown("Capacity4"));
 			Farm();
@@ -84,7 +84,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J22_SellByCaravanAndBuyByShip() {
+		public void SellByCaravanAndBuyByShip() {
 			Level("Level2");
 			Build("BuildBasic", "BuildWarehouse", 49, 48);
 			Build("BuildBasic", "BuildTraders", 49, 52);
@@ -102,7 +102,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void J22_TheSeventhTradingBuildingIsRefusedUnpaidAndTheTradersListStillOpens() {
+		public void TheSeventhTradingBuildingIsRefusedUnpaidAndTheTradersListStillOpens() {
 			Level("Sandbox");
 			Build("BuildBasic", "BuildHarbour", 59, 43);
 			for (int z = 42; z <= 50; z += 2) {
